@@ -1,0 +1,11 @@
+namespace FyberPlugin
+{
+    public enum UserConnection
+    {
+        /// <summary>
+        /// Names are lowercase with underscores; renaming them changes any ToString output.
+        /// </summary>
+        wifi,
+        three_g
+    }
+}

@@ -1,0 +1,12 @@
+namespace FyberPlugin
+{
+    public enum UserGender
+    {
+        /// <summary>
+        /// male is zero, so an unset value defaults to male.
+        /// </summary>
+        male,
+        female,
+        other
+    }
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+namespace GiftUnityNetwork
+{
+	public class Demo : MonoBehaviour
+	{
+		void Awake()
+		{
+		 	// This must run first. Request throws while the client name is null, and the request
+		 	// constructor reads the name for its headers.
+		 	GiftAPIBaseHelper.ConfigAPIBaseInfo(new GiftAPIBaseInfo {
+				gift_client_name = "iOS_PenguinGame",
+				gift_domain_development = "http://dev.service.example:8010",
+				gift_domain_production = "https://api.service.example"
+			});
+		}
+
+		// Start is called before the first frame update
+		void Start()
+		{
+			// Debug builds send to the development domain and other builds send to production.
+			var request = new GiftClientRequest<ReportClickOperation, ReportClickInput, ReportClickOutput>();
+			request.Request((ReportClickOutput output) => { 
+				Debug.Log("returned utc time: " + output.utc_time); 
+			});
+		}
+
+		// Update is called once per frame
+		void Update()
+		{
+            
+		}
+	}
+
+}
