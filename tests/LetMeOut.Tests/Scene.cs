@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace LetMeOut.Tests
+{
+    /// <summary>A new, empty scene with a main camera, fresh PlayerPrefs and no views open.</summary>
+    static class Scene
+    {
+        public static void New()
+        {
+            Engine.Reset();
+            PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "LetMeOutTests", Path.GetRandomFileName(), "PlayerPrefs.txt");
+            foreach (string name in new[] { "windows", "viewStacks" })
+            {
+                var field = typeof(WindowManagerV2).GetField(name, BindingFlags.Static | BindingFlags.NonPublic);
+                ((System.Collections.IDictionary)field.GetValue(null)).Clear();
+            }
+            new GameObject("Main Camera").AddComponent<Camera>();
+        }
+    }
+}
