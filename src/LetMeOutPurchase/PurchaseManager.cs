@@ -39,7 +39,7 @@ namespace LetMeOutPurchase
                 {
                     m_IapUnits = new List<UnityPurchase.IapUnit>();
 
-                    foreach (var productCfg in GameSetup.appConfig.SubscriptionProducts)
+                    foreach (var productCfg in GameSetup.appConfig.Subscription)
                     {
                         UnityPurchase.IapUnit unit = new UnityPurchase.IapUnit();
                         unit.ids = productCfg.ProductId;

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace LetMeOut.Tests
 {
-    /// <summary>A new, empty scene with a main camera, fresh PlayerPrefs and no views open.</summary>
+    /// <summary>A new, empty scene with fresh PlayerPrefs and no views open.</summary>
     static class Scene
     {
         public static void New()
@@ -20,7 +20,13 @@ namespace LetMeOut.Tests
                 var field = typeof(WindowManagerV2).GetField(name, BindingFlags.Static | BindingFlags.NonPublic);
                 ((System.Collections.IDictionary)field.GetValue(null)).Clear();
             }
-            new GameObject("Main Camera").AddComponent<Camera>();
+        }
+
+        /// <summary>A new scene started as the player starts the game (its first scene).</summary>
+        public static void StartGame()
+        {
+            New();
+            Player.Program.LoadFirstScene();
         }
     }
 }

@@ -36,6 +36,7 @@ namespace LetMeOut.Tests
         public void ViewStackOpensCoversAndClosesViews()
         {
             Scene.New();
+            new GameObject("Main Camera").AddComponent<Camera>();
             RecordingViewController.Calls.Clear();
 
             GameObject a = WindowManagerV2.ShowView("TestViewA", Layer);
