@@ -89,6 +89,15 @@ public class EventLogger : Singleton<EventLogger>
     }
 
     /// <summary>
+    /// An event with no parameter: the loggers get an empty key and value.
+    /// </summary>
+    public void LogEvent(string eventName)
+    {
+        Debug.Log(string.Format("EventLogger: {0}", eventName));
+        _logEvent (eventName, string.Empty, string.Empty);
+    }
+
+    /// <summary>
     /// This uses the same flags as LogEvent, so if LogEvent and calEvent share a logOnlyOnceKey,
     /// only the first of them is sent. Unlike LogEvent, it writes no debug line.
     /// </summary>

@@ -1,0 +1,6 @@
+namespace GiftInterstitialAds
+{
+    public class SSInterstitialAdModel
+    {
+    }
+}

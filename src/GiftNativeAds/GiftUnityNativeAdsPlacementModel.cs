@@ -1,0 +1,6 @@
+namespace GiftNativeAds
+{
+    public class GiftUnityNativeAdsPlacementModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace GiftVideoAds
+{
+    public class SSVideoAdModel
+    {
+    }
+}

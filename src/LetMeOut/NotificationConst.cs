@@ -1,0 +1,10 @@
+namespace LetMeOut
+{
+    /// <summary>
+    /// Names posted through GiftNotificationCenter.
+    /// </summary>
+    public static class NotificationConst
+    {
+        public const string BackToGameSelection = "LetMeOut_BackToGameSelection";
+    }
+}
