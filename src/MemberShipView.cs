@@ -59,11 +59,11 @@ public class MemberShipView : MonoBehaviour
 		float height = 0f;
         if (PurchaseManager.Instance.Is_Vip)
 		{
-			height = WindowManagerV2.GetWindow(ViewName.MembershipView_Week).GetComponent<RectTransform>().sizeDelta.y * 0.18f - 25f;
+			height = WindowManagerV2.GetWindow(WindowManagerV2.NormalWindowDistance).GetComponent<RectTransform>().sizeDelta.y * 0.18f - 25f;
 		}
 		else
 		{
-			height = WindowManagerV2.GetWindow(ViewName.MembershipView_Week).GetComponent<RectTransform>().sizeDelta.y * 0.12f - 25f;
+			height = WindowManagerV2.GetWindow(WindowManagerV2.NormalWindowDistance).GetComponent<RectTransform>().sizeDelta.y * 0.12f - 25f;
 		}
 		privacyRect.sizeDelta = new Vector2(privacyRect.sizeDelta.x, height);
 	}
@@ -122,7 +122,7 @@ public class MemberShipView : MonoBehaviour
 	public void OnClickClose()
 	{
         LetMeOutSoundPlayer.PlayButtonClick();
-		WindowManagerV2.CloseWindow(ViewName.MembershipView_Week);
+		WindowManagerV2.CloseWindow(WindowManagerV2.NormalWindowDistance);
 		Singleton<EventLogger>.Instance.LogEvent("click_subscription", "action", "close");
 	}
 
@@ -134,7 +134,7 @@ public class MemberShipView : MonoBehaviour
         LetMeOutSoundPlayer.PlayButtonClick();
 
         PurchaseManager.Instance.OnClickPurchase(PurchaseManager.Instance.IapUnits[0]);
-		WindowManagerV2.CloseWindow(ViewName.MembershipView_Week);
+		WindowManagerV2.CloseWindow(WindowManagerV2.NormalWindowDistance);
 		Singleton<EventLogger>.Instance.LogEvent("click_subscription", "action", "week");
 	}
 
@@ -146,7 +146,7 @@ public class MemberShipView : MonoBehaviour
         LetMeOutSoundPlayer.PlayButtonClick();
 
         PurchaseManager.Instance.OnClickPurchase(PurchaseManager.Instance.IapUnits[1]);
-		WindowManagerV2.CloseWindow(ViewName.MembershipView_Week);
+		WindowManagerV2.CloseWindow(WindowManagerV2.NormalWindowDistance);
 		Singleton<EventLogger>.Instance.LogEvent("click_subscription", "action", "month");
 	}
 
@@ -158,7 +158,7 @@ public class MemberShipView : MonoBehaviour
         LetMeOutSoundPlayer.PlayButtonClick();
 
         PurchaseManager.Instance.OnClickPurchase(PurchaseManager.Instance.IapUnits[2]);
-		WindowManagerV2.CloseWindow(ViewName.MembershipView_Week);
+		WindowManagerV2.CloseWindow(WindowManagerV2.NormalWindowDistance);
 		Singleton<EventLogger>.Instance.LogEvent("click_subscription", "action", "year");
 	}
 

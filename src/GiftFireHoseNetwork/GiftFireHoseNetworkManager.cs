@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using BestHTTP;
 using BestHTTP.JSON;
 using BestHTTP.Caching;
@@ -48,6 +49,37 @@ namespace GiftFireHoseNetwork
                 }
                 return instance;
             }
+        }
+    }
+
+
+    /// <summary>
+    /// Sends the reports over the HTTP code it shares with GiftUnityNetwork.NetworkManager.
+    /// Callbacks run on the main loop.
+    /// </summary>
+    public class GiftFireHoseNetworkManager : Singleton<GiftFireHoseNetworkManager>
+    {
+        private static readonly Dictionary<string, string> headers = new Dictionary<string, string> { { "Content-Type", "application/json" } };
+
+        /// <summary>
+        /// Returns the request id.
+        /// </summary>
+        public string Post(Uri uri, string body, OnSuccess onSuccess, OnFail onFail)
+        {
+            return GiftUnityNetwork.HttpTransport.Send(GiftFireHoseConst.POST, uri, body, headers, result => onSuccess(result), error => onFail(convert(error)));
+        }
+
+        /// <summary>
+        /// Returns the request id.
+        /// </summary>
+        public string Get(Uri uri, OnSuccess onSuccess, OnFail onFail)
+        {
+            return GiftUnityNetwork.HttpTransport.Send("GET", uri, null, headers, result => onSuccess(result), error => onFail(convert(error)));
+        }
+
+        private static NetworkError convert(GiftUnityNetwork.NetworkError error)
+        {
+            return new NetworkError { state = (ErrorState)error.state, code = error.code, message = error.message };
         }
     }
 

@@ -52,13 +52,13 @@ namespace GiftUnityLaunch
         }
 
         void login() {
-            RequestSuccess<LoginAPOutput> request_success = new RequestSuccess<LoginAPOutput>((LoginAPOutput output) =>
+            GiftUnityNetwork.RequestSuccess<LoginAPOutput> request_success = new GiftUnityNetwork.RequestSuccess<LoginAPOutput>((LoginAPOutput output) =>
             {
                 //发送log，确定user_id确认启动成功
                 var userId = Singleton<GiftUserInfoCache>.Instance.CurrentUser.user_id;
                 // Both trackers get the user id before ads start, so ad events from this session
                 // carry it.
-                MonoSingleton<GiftFireHoseTrack>.Instance.ConfigUserId(userId);
+                GiftFireHoseNetwork.MonoSingleton<GiftFireHoseTrack>.Instance.ConfigUserId(userId);
                 MonoSingleton<XiAdSDKTrack>.Instance.ConfigUserId(userId);
 
                 // Ads start from the remote config, so they run only after a successful login.
@@ -66,7 +66,7 @@ namespace GiftUnityLaunch
                 loginSucceed();
             });
 
-            RequestFail request_fail = new RequestFail((NetworkError error) =>
+            GiftUnityNetwork.RequestFail request_fail = new GiftUnityNetwork.RequestFail((GiftUnityNetwork.NetworkError error) =>
                 {
                     loginFailed();
                 });
@@ -107,7 +107,7 @@ namespace GiftUnityLaunch
             string utBeforeLogin = isExsitConfig? Singleton<GiftUserInfoCache>.Instance.CurrentUser.ut : "g";
             bool isFirstRegisterUser = isExsitConfig? Singleton<GiftUserInfoCache>.Instance.CurrentUser.first_signup_user == 1 : false;
 
-            RequestSuccess<LoginAPOutput> request_success = new RequestSuccess<LoginAPOutput>((LoginAPOutput output) =>
+            GiftUnityNetwork.RequestSuccess<LoginAPOutput> request_success = new GiftUnityNetwork.RequestSuccess<LoginAPOutput>((LoginAPOutput output) =>
                 {
                     Debug.Log("Relogin Success");
                     // Restores the first-signup flag, which this login may have cleared.
@@ -128,7 +128,7 @@ namespace GiftUnityLaunch
                     
                 });
 
-            RequestFail request_fail = new RequestFail((NetworkError error) =>
+            GiftUnityNetwork.RequestFail request_fail = new GiftUnityNetwork.RequestFail((GiftUnityNetwork.NetworkError error) =>
                 {
                        // A failed relogin is only logged: no callback fires and there is no retry.
                        Debug.Log("Relogin Fail: " + error.ToString());

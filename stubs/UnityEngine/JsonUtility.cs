@@ -33,7 +33,7 @@ namespace UnityEngine
             }
             else if (value is string)
             {
-                sb.Append(JsonMapper.ToJson(value.ToString()));
+                sb.Append(new JsonData(value.ToString()).ToJson());
             }
             else if (value is bool)
             {
@@ -67,7 +67,7 @@ namespace UnityEngine
                 {
                     if (!first) sb.Append(',');
                     first = false;
-                    sb.Append(JsonMapper.ToJson(field.Name)).Append(':');
+                    sb.Append(new JsonData(field.Name).ToJson()).Append(':');
                     Write(field.GetValue(value), sb);
                 }
                 sb.Append('}');

@@ -65,11 +65,20 @@ namespace UnityEngine
                 throw new ArgumentException("Only GameObjects and components can be instantiated here.");
             }
             var map = new Dictionary<Object, Object>();
-            GameObject copy = Cloner.CloneTree(source, map);
-            copy.name = source.name + "(Clone)";
-            if (parent != null)
+            Engine.Suspend();
+            GameObject copy;
+            try
             {
-                copy.transform.SetParent(parent, worldPositionStays);
+                copy = Cloner.CloneTree(source, map);
+                copy.name = source.name + "(Clone)";
+                if (parent != null)
+                {
+                    copy.transform.SetParent(parent, worldPositionStays);
+                }
+            }
+            finally
+            {
+                Engine.Resume();
             }
             Engine.RefreshActive(copy);
             return map[original];

@@ -1,0 +1,7 @@
+namespace GiftFireHoseNetwork
+{
+	public static class GiftFireHoseConst
+	{
+		public const string POST = "POST";
+	}
+}

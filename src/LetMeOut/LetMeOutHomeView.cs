@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace LetMeOut
+{
+    /// <summary>
+    /// The home view: the stages of the first chapter with their state and progress, rendered again
+    /// each time the view appears.
+    /// </summary>
+    public class LetMeOutHomeView : WindowViewController
+    {
+        [SerializeField]
+        private List<LetMeOutStageSelectionItem> m_StageItems;
+
+        public override void ViewDidAppear(WindowViewInfo previousView)
+        {
+            LetMeOutSoundPlayer.PlayBGM();
+            List<LetMeOutStageModel> stages = LetMeOutGameSelectionDataManager.Instance.StageModels(0);
+            for (int i = 0; i < m_StageItems.Count; i++)
+            {
+                LetMeOutStageModel stage = stages[i];
+                m_StageItems[i].RenderStageItem(0, stage.StageIndex, stage.State, stage.CurrentGame, stage.TotalGames);
+            }
+        }
+    }
+}
