@@ -9,8 +9,9 @@ namespace GiftUnityNetwork
 {
 	/// <summary>
 	/// The HTTP code behind NetworkManager and GiftFireHoseNetworkManager. Each request runs on a
-	/// pool thread through HttpWebRequest; its outcome is handed to the main loop through
-	/// UnityMainThreadDispatcher, so callbacks run in a frame's Update. Call Send on the main thread.
+	/// pool thread through HttpWebRequest; its outcome is posted back to the main thread's
+	/// SynchronizationContext (the engine's), so callbacks run in the frame loop. Call Send on the
+	/// main thread.
 	/// </summary>
 	internal static class HttpTransport
 	{
@@ -23,7 +24,8 @@ namespace GiftUnityNetwork
 		{
 			string id = Interlocked.Increment(ref lastId).ToString();
 			Dictionary<string, string> sentHeaders = new Dictionary<string, string>(headers);
-			UnityMainThreadDispatcher dispatcher = UnityMainThreadDispatcher.Instance;
+			SynchronizationContext context = SynchronizationContext.Current ?? new SynchronizationContext();
+			context.OperationStarted();
 			ThreadPool.QueueUserWorkItem(state =>
 			{
 				Action outcome;
@@ -37,7 +39,11 @@ namespace GiftUnityNetwork
 					NetworkError error = toError(e);
 					outcome = () => onFail(error);
 				}
-				dispatcher.Enqueue(outcome);
+				context.Post(_ =>
+				{
+					context.OperationCompleted();
+					outcome();
+				}, null);
 			});
 			return id;
 		}

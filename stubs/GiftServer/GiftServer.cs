@@ -112,11 +112,11 @@ namespace GiftServer
         Thread thread;
         int lastCardTimestamp;
 
-        /// <summary>Port 0 picks a free port. A null configPath means remote_config.json beside this assembly.</summary>
+        /// <summary>Port 0 picks a free port. A null configPath means remote_config.json beside the program.</summary>
         public Server(int port = 0, string configPath = null)
         {
             Port = port != 0 ? port : FreePort();
-            ConfigPath = configPath ?? Path.Combine(Path.GetDirectoryName(typeof(Server).Assembly.Location), "remote_config.json");
+            ConfigPath = configPath ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "remote_config.json");
             remoteConfig = JsonMapper.ToObject(File.ReadAllText(ConfigPath));
             eventStart = NowMs() - 3600 * 1000L;
             routes = new Dictionary<string, Func<string, JsonData, HttpListenerRequest, JsonData>>

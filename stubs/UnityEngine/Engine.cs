@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -198,6 +199,7 @@ namespace UnityEngine
         public static void RunFrame()
         {
             Time.Advance(FrameTime);
+            MainThreadContext.RunPosted();
             foreach (var behaviour in Live().Where(b => !b.started))
             {
                 behaviour.started = true;
@@ -304,6 +306,59 @@ namespace UnityEngine
             coroutines.Clear();
             pendingDestroys.Clear();
             Time.Reset();
+        }
+    }
+
+    /// <summary>
+    /// The main thread's SynchronizationContext, as Unity has one: work posted from other threads runs at the start
+    /// of the next frame. While operations that were announced (OperationStarted) are still out, such as a request
+    /// in flight, the frame waits for them: their real time takes no simulated time.
+    /// </summary>
+    sealed class MainThreadContext : SynchronizationContext
+    {
+        static readonly MainThreadContext instance = new MainThreadContext();
+        readonly Queue<KeyValuePair<SendOrPostCallback, object>> posted = new Queue<KeyValuePair<SendOrPostCallback, object>>();
+        int pending;
+
+        public override void Post(SendOrPostCallback d, object state)
+        {
+            lock (posted)
+            {
+                posted.Enqueue(new KeyValuePair<SendOrPostCallback, object>(d, state));
+                Monitor.PulseAll(posted);
+            }
+        }
+
+        public override void OperationStarted() { Interlocked.Increment(ref pending); }
+
+        public override void OperationCompleted() { Interlocked.Decrement(ref pending); }
+
+        internal static void RunPosted()
+        {
+            SetSynchronizationContext(instance);
+            while (true)
+            {
+                KeyValuePair<SendOrPostCallback, object> work;
+                lock (instance.posted)
+                {
+                    while (instance.posted.Count == 0)
+                    {
+                        if (instance.pending == 0 || !Monitor.Wait(instance.posted, 30000))
+                        {
+                            return;
+                        }
+                    }
+                    work = instance.posted.Dequeue();
+                }
+                try
+                {
+                    work.Key(work.Value);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
+            }
         }
     }
 

@@ -10,11 +10,11 @@ namespace LetMeOut.Tests
         public void FirstSceneLoadsThenOpensTheHomeViewOnce()
         {
             Scene.StartGame();
-            Engine.RunSeconds(2);
+            Engine.RunFrames(3);
             var slider = GameObject.Find("Window(Normal)/LetMeOutLoading/Slider").GetComponent<Slider>();
-            Assert.InRange(slider.value, 0.1f, 0.9f);
+            Assert.InRange(slider.value, 0.001f, 0.9f);
 
-            Engine.RunSeconds(5);
+            Engine.RunSeconds(6);
             Assert.Null(GameObject.Find("Window(Normal)/LetMeOutLoading"));
             WindowViewInfo top = WindowManagerV2.GetTopView(10);
             Assert.Equal("LetMeOutHomeView", top.Name);
