@@ -36,9 +36,7 @@ namespace LetMeOut.Tests
 
                 // A second start logs in with the saved id.
                 PlayerPrefs.Save();
-                string prefs = PlayerPrefs.FilePath;
-                Scene.StartGame(server.Url);
-                PlayerPrefs.FilePath = prefs;
+                Scene.StartGame(server.Url, restart: true);
                 Assert.True(Scene.RunUntil(() => server.Requests.Count(r => r.Path == "/user/" + userId) == 1, 1));
                 Assert.Single(server.Users);
             }

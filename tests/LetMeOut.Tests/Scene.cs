@@ -10,13 +10,13 @@ using Xunit;
 
 namespace LetMeOut.Tests
 {
-    /// <summary>A new, empty scene with fresh PlayerPrefs and no views open.</summary>
+    /// <summary>A new, empty scene with no views open, and fresh PlayerPrefs or (a restart) those last saved.</summary>
     static class Scene
     {
-        public static void New()
+        public static void New(bool restart = false)
         {
             Engine.Reset();
-            PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "LetMeOutTests", Path.GetRandomFileName(), "PlayerPrefs.txt");
+            PlayerPrefs.FilePath = restart ? PlayerPrefs.FilePath : Path.Combine(Path.GetTempPath(), "LetMeOutTests", Path.GetRandomFileName(), "PlayerPrefs.txt");
             foreach (string name in new[] { "windows", "viewStacks" })
             {
                 var field = typeof(WindowManagerV2).GetField(name, BindingFlags.Static | BindingFlags.NonPublic);
@@ -28,13 +28,33 @@ namespace LetMeOut.Tests
         /// A new scene started as the player starts the game (its first scene), with the boot's server settings
         /// pointed at the given server (by default a port where nothing listens) before the launch starts.
         /// </summary>
-        public static void StartGame(string serverUrl = "http://127.0.0.1:9")
+        public static void StartGame(string serverUrl = "http://127.0.0.1:9", bool restart = false)
         {
-            New();
+            New(restart);
             Player.Program.LoadFirstScene();
             GiftAPIBaseHelper.ConfigAPIBaseInfo(new GiftAPIBaseInfo { gift_domain_development = serverUrl, gift_domain_production = serverUrl, gift_client_name = GameSetup.appConfig.ClientName });
             GiftFireHoseAPIBaseHelper.gift_fire_hose_domain_development = serverUrl;
             GiftFireHoseAPIBaseHelper.gift_fire_hose_domain_production = serverUrl;
+        }
+
+        /// <summary>Starts the game offline, as a non-member, and runs it to the home view.</summary>
+        public static void StartAtHome(bool restart = false)
+        {
+            StartGame(restart: restart);
+            LetMeOutGameSelectionDataManager.Instance.LockUnfinishedGames();
+            Assert.True(RunUntil(() => WindowManagerV2.GetTopView(10) != null && WindowManagerV2.GetTopView(10).Name == "LetMeOutHomeView", 6));
+        }
+
+        /// <summary>A tap as the player makes it, then a frame; fails where input is refused.</summary>
+        public static void Tap(string path)
+        {
+            Assert.Null(UnityEngine.EventSystems.PointerInput.Tap(GameObject.Find(path)));
+            Engine.RunFrame();
+        }
+
+        public static string TopView()
+        {
+            return WindowManagerV2.GetTopView(10).Name;
         }
 
         /// <summary>Runs frames until the condition holds or the simulated seconds run out.</summary>
