@@ -303,6 +303,8 @@ public class VehicleOnFingerDrag : MonoBehaviour, IPointerDownHandler, IPointerU
 		if (vModel.isTarget == 1 && vModel.x == exitX - 1 && vModel.y == exitY)
 		{
 			float toX = startX + PlayingManager.instance.cubeWidth * (exitX + vModel.len);
+			// No car takes a drag while the target slides out; the next layout clears the flag.
+			PlayingManager.instance.isCarMoving = true;
 			transform.DOLocalMoveX(toX, 1).OnComplete(delegate ()
 			{
 				WindowManagerV2.ShowView("LetMeOutGameClearanceView", 10);

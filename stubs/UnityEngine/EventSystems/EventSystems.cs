@@ -131,11 +131,10 @@ namespace UnityEngine.EventSystems
                 return "nothing there takes a drag";
             }
             if (down != null) down.OnPointerDown(data);
+            if (begin != null) begin.OnBeginDrag(data);
             var step = new Vector2(dx / steps, dy / steps);
             data.delta = step;
-            data.position = data.position + step;
-            if (begin != null) begin.OnBeginDrag(data);
-            for (int i = 1; i < steps; i++)
+            for (int i = 0; i < steps; i++)
             {
                 data.position = data.position + step;
                 if (drag != null) drag.OnDrag(data);
