@@ -4,7 +4,8 @@ using UnityEngine.UI;
 namespace LetMeOut
 {
     /// <summary>
-    /// Shown when the target car has left the board; its button closes it and lays out the next board.
+    /// Shown when the target car has left the board; its button closes it and lays out the next board, or after
+    /// the tutorial board goes on to the home view.
     /// </summary>
     public class LetMeOutGameClearanceView : WindowViewController
     {
@@ -19,6 +20,13 @@ namespace LetMeOut
         private void OnNextClicked()
         {
             LetMeOutSoundPlayer.PlayButtonClick();
+            // After the tutorial board the player goes on to the home view.
+            if (PlayingManager.instance.IsGuideGame())
+            {
+                PlayingManager.instance.FinishShowGuide();
+                WindowManagerV2.CloseToView("LetMeOutHomeView");
+                return;
+            }
             WindowManagerV2.CloseView();
             WindowManagerV2.GetView("LetMeOutGamingView").GetComponent<ParkingGameUI>().onNextRoundClicked();
         }

@@ -5,12 +5,21 @@ namespace LetMeOut
 {
     /// <summary>
     /// The home view: the stages of the first chapter with their state and progress, rendered again
-    /// each time the view appears.
+    /// each time the view appears; on a first launch it opens the tutorial.
     /// </summary>
     public class LetMeOutHomeView : WindowViewController
     {
         [SerializeField]
         private List<LetMeOutStageSelectionItem> m_StageItems;
+
+        void Start()
+        {
+            // A first launch plays the tutorial board over the home view.
+            if (PlayingManager.getInstance().ShouldShowGuide())
+            {
+                WindowManagerV2.ShowView("LetMeOutGuideView");
+            }
+        }
 
         public override void ViewDidAppear(WindowViewInfo previousView)
         {

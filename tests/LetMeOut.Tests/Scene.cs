@@ -27,10 +27,15 @@ namespace LetMeOut.Tests
         /// <summary>
         /// A new scene started as the player starts the game (its first scene), with the boot's server settings
         /// pointed at the given server (by default a port where nothing listens) before the launch starts.
+        /// Unless it is the very first launch, the player has done the tutorial.
         /// </summary>
-        public static void StartGame(string serverUrl = "http://127.0.0.1:9", bool restart = false)
+        public static void StartGame(string serverUrl = "http://127.0.0.1:9", bool restart = false, bool firstLaunch = false)
         {
             New(restart);
+            if (!restart && !firstLaunch)
+            {
+                PlayerPrefs.SetString("LetMeOutGuide", "Completed");
+            }
             Player.Program.LoadFirstScene();
             GiftAPIBaseHelper.ConfigAPIBaseInfo(new GiftAPIBaseInfo { gift_domain_development = serverUrl, gift_domain_production = serverUrl, gift_client_name = GameSetup.appConfig.ClientName });
             GiftFireHoseAPIBaseHelper.gift_fire_hose_domain_development = serverUrl;

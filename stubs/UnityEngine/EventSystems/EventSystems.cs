@@ -111,7 +111,8 @@ namespace UnityEngine.EventSystems
             return null;
         }
 
-        /// <summary>A drag by (dx, dy) canvas units in steps: pointer down, begin drag, drags, end drag, pointer up.</summary>
+        /// <summary>A drag by (dx, dy) canvas units in steps: pointer down, begin drag, drags, then on release pointer
+        /// up and end drag, in Unity's order.</summary>
         public static string Drag(GameObject target, float dx, float dy, int steps = 10)
         {
             string blocked = Blocked(target);
@@ -140,8 +141,8 @@ namespace UnityEngine.EventSystems
                 if (drag != null) drag.OnDrag(data);
             }
             data.delta = Vector2.zero;
-            if (end != null) end.OnEndDrag(data);
             if (up != null) up.OnPointerUp(data);
+            if (end != null) end.OnEndDrag(data);
             return null;
         }
     }
