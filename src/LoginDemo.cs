@@ -7,8 +7,8 @@ public class LoginDemo : MonoBehaviour {
         // API base info must be configured before any Client call is made.
         GiftAPIBaseHelper.ConfigAPIBaseInfo(new GiftAPIBaseInfo() {
             gift_client_name = "iOS_FarmFun",
-            gift_domain_development = "http://dev.rewards-api.example:8010",
-            gift_domain_production = "https://api.rewards-api.example",
+            gift_domain_development = JsonUtility.FromJson<GiftAPIBaseInfo>(Resources.Load<TextAsset>("Settings/GiftAPIBaseInfo").text).gift_domain_development,
+            gift_domain_production = JsonUtility.FromJson<GiftAPIBaseInfo>(Resources.Load<TextAsset>("Settings/GiftAPIBaseInfo").text).gift_domain_production,
         });
 
         // Sample call whose results are only logged.

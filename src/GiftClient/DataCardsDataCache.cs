@@ -15,6 +15,9 @@ namespace GiftClient
 
 		public GiftCardsDataCache ()
 		{
+			available_currency_list = new List<GiftCardCurrencyConfig>();
+			available_card_type_list = new List<GiftCardTypeConfig>();
+			redeemCards = new List<GiftRedeemCardItem>();
 		}
 
 		/// <summary>

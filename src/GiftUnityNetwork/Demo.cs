@@ -10,8 +10,8 @@ namespace GiftUnityNetwork
 		 	// constructor reads the name for its headers.
 		 	GiftAPIBaseHelper.ConfigAPIBaseInfo(new GiftAPIBaseInfo {
 				gift_client_name = "iOS_PenguinGame",
-				gift_domain_development = "http://dev.service.example:8010",
-				gift_domain_production = "https://api.service.example"
+				gift_domain_development = JsonUtility.FromJson<GiftAPIBaseInfo>(Resources.Load<TextAsset>("Settings/GiftAPIBaseInfo").text).gift_domain_development,
+				gift_domain_production = JsonUtility.FromJson<GiftAPIBaseInfo>(Resources.Load<TextAsset>("Settings/GiftAPIBaseInfo").text).gift_domain_production
 			});
 		}
 

@@ -87,6 +87,7 @@ namespace LetMeOut
         public void BeginGuidingOnCrtGame()
         {
             crtStep = 0;
+            crtGameGuideModelsArr.Clear();
             int configIndex = getGuideConfigIndexWithGame();
             if (configIndex < guideConfigArr.Count)
             {

@@ -214,11 +214,11 @@ namespace UnityEngine
             {
                 LateUpdate();
             }
-            GUI.BeginFrame();
             foreach (var behaviour in Live().Where(b => b.started))
             {
                 Send(behaviour, "OnGUI");
             }
+            GUI.EndFrame();
             StepCoroutines(true);
             foreach (var pending in pendingDestroys.Where(p => p.Value <= Time.time).ToList())
             {

@@ -52,7 +52,7 @@ namespace UnityEngine
         public static List<string> ButtonsDrawn = new List<string>();
         public static string PendingClick;
 
-        internal static void BeginFrame()
+        internal static void EndFrame()
         {
             ButtonsDrawn = new List<string>(drawing);
             drawing.Clear();
