@@ -82,22 +82,29 @@ namespace UnityEngine.EventSystems
             return null;
         }
 
-        static Vector2 ScreenPoint(GameObject target)
+        /// <summary>The event data of a press at the object's centre, or null where input cannot reach it.</summary>
+        static PointerEventData Press(GameObject target, out string refused)
         {
+            refused = Blocked(target);
+            if (refused != null)
+            {
+                return null;
+            }
             Vector3 world = target.transform.position;
-            return new Vector2(world.x + Screen.width / 2f, world.y + Screen.height / 2f);
+            var data = new PointerEventData { position = new Vector2(world.x + Screen.width / 2f, world.y + Screen.height / 2f), enterEventCamera = Camera.main };
+            data.pressPosition = data.position;
+            return data;
         }
 
         /// <summary>A click: pointer down, up and click. Returns null when delivered, or why not.</summary>
         public static string Tap(GameObject target)
         {
-            string blocked = Blocked(target);
-            if (blocked != null)
+            string refused;
+            PointerEventData data = Press(target, out refused);
+            if (data == null)
             {
-                return blocked;
+                return refused;
             }
-            var data = new PointerEventData { position = ScreenPoint(target), enterEventCamera = Camera.main };
-            data.pressPosition = data.position;
             var down = Handler<IPointerDownHandler>(target);
             var up = Handler<IPointerUpHandler>(target);
             var click = Handler<IPointerClickHandler>(target);
@@ -115,13 +122,12 @@ namespace UnityEngine.EventSystems
         /// up and end drag, in Unity's order.</summary>
         public static string Drag(GameObject target, float dx, float dy, int steps = 10)
         {
-            string blocked = Blocked(target);
-            if (blocked != null)
+            string refused;
+            PointerEventData data = Press(target, out refused);
+            if (data == null)
             {
-                return blocked;
+                return refused;
             }
-            var data = new PointerEventData { position = ScreenPoint(target), enterEventCamera = Camera.main };
-            data.pressPosition = data.position;
             var down = Handler<IPointerDownHandler>(target);
             var up = Handler<IPointerUpHandler>(target);
             var begin = Handler<IBeginDragHandler>(target);
