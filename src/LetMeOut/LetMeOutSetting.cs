@@ -125,8 +125,8 @@ namespace LetMeOut
         #region Function
         private string EmailBody()
 		{	
-            // An empty user id is reported as "Anonymous".
-            var userID = Singleton<GiftClient.GiftUserInfoCache>.Instance.CurrentUser.user_id.Length > 0 ? Singleton<GiftClient.GiftUserInfoCache>.Instance.CurrentUser.user_id : "Anonymous";
+            // A missing (never logged in) or empty user id is reported as "Anonymous".
+            var userID = !string.IsNullOrEmpty(Singleton<GiftClient.GiftUserInfoCache>.Instance.CurrentUser.user_id) ? Singleton<GiftClient.GiftUserInfoCache>.Instance.CurrentUser.user_id : "Anonymous";
             var deviceModel = SystemInfo.deviceModel;
 			var operationSystem = SystemInfo.operatingSystem;
             var screenWidth = (double)Screen.currentResolution.width;

@@ -91,21 +91,26 @@ namespace LetMeOut.Tests
             Assert.Equal("LetMeOutHomeView", Scene.TopView());
         }
 
+        /// <summary>Plays the solver's moves on the board by finger, then drives the target to the exit.</summary>
+        static void Solve(int game)
+        {
+            for (var move = LetMeOutHintFixer.ResolveCurrentPuzzle(LetMeOutPuzzleDataLoader.Instance.GetBoard(0, 0, game)); move != null; move = move.nextMove)
+            {
+                Drag(move.carId, move.moveStep);
+            }
+            var target = GameObject.Find(View + "vehiclesContainer").GetComponentsInChildren<VehicleOnFingerDrag>().Single(c => c.vModel.isTarget == 1);
+            Assert.Null(PointerInput.Drag(target.gameObject, (4 - target.vModel.x) * Cell, 0));
+        }
+
         [Fact]
         public void DrivingTheTargetOutWinsOnceAndTheClearanceLaysOutTheNextBoard()
         {
             OpenFirstBoard();
-            string layout = LetMeOutPuzzleDataLoader.Instance.GetBoard(0, 0, 0);
-            for (var move = LetMeOutHintFixer.ResolveCurrentPuzzle(layout); move != null; move = move.nextMove)
-            {
-                Drag(move.carId, move.moveStep);
-            }
-            var target = Car(1);
             Assert.Equal(0, LetMeOutGameSelectionDataManager.Instance.GameStars(0, 0, 0));
-            Assert.Null(PointerInput.Drag(target.gameObject, (4 - target.vModel.x) * Cell, 0));
+            Solve(0);
             Engine.RunFrames(10);
             // A drag back onto the exit cell while the target slides out counts no second win.
-            PointerInput.Drag(target.gameObject, -0.1f * Cell, 0);
+            PointerInput.Drag(Car(1).gameObject, -0.1f * Cell, 0);
             Engine.RunSeconds(1.5f);
             Assert.Equal("LetMeOutGameClearanceView", Scene.TopView());
             Assert.Equal(3, LetMeOutGameSelectionDataManager.Instance.GameStars(0, 0, 0));
@@ -120,6 +125,35 @@ namespace LetMeOut.Tests
             Scene.Tap(View + "backButton");
             Assert.Equal(3, GameObject.Find("Window(Normal)/LetMeOutSelectGameView/rows/row1/item1/stars").GetComponentsInChildren<Image>().Length);
             Assert.Equal("Atlas/GameSelection/game_selection_playing", GameObject.Find("Window(Normal)/LetMeOutSelectGameView/rows/row1/item2").GetComponent<Image>().sprite.name);
+        }
+
+        [Fact]
+        public void EveryThirdBoardFinishedOffersToRemoveAds()
+        {
+            var server = new GiftServer.Server(0);
+            server.Start();
+            try
+            {
+                Scene.StartGame(server.Url);
+                Assert.True(Scene.RunUntil(() => WindowManagerV2.GetTopView(10) != null && Scene.TopView() == "LetMeOutHomeView", 6));
+                Scene.Tap("Window(Normal)/LetMeOutHomeView/stages/stage1");
+                Scene.Tap("Window(Normal)/LetMeOutSelectGameView/rows/row1/item1");
+                Engine.RunSeconds(0.5f);
+                for (int game = 0; game < 3; game++)
+                {
+                    Assert.Null(WindowManagerV2.GetView("LetMeOutRemoveAdsAlert"));
+                    Solve(game);
+                    Assert.True(Scene.RunUntil(() => Scene.TopView() == "LetMeOutGameClearanceView", 2));
+                    Scene.Tap("Window(Normal)/LetMeOutGameClearanceView/nextButton");
+                    Assert.True(Scene.RunUntil(() => Scene.TopView() != "LetMeOutGameClearanceView" && PlayingManager.instance.MoveHistory.GetLatestRedoStep() == null, 3));
+                    Engine.RunSeconds(1);
+                }
+                Assert.Equal("LetMeOutRemoveAdsAlert", Scene.TopView());
+            }
+            finally
+            {
+                server.Stop();
+            }
         }
     }
 }
