@@ -29,8 +29,6 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
 
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
     }
 
@@ -103,8 +101,6 @@ namespace UnityEngine
             yield return new WaitForSeconds(time);
             method.Invoke(this, null);
         }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -18,8 +18,6 @@ namespace UnityEngine
             set { SetParent(value); }
         }
 
-        public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-
         public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
         public void SetParent(Transform newParent, bool worldPositionStays)
@@ -74,8 +72,6 @@ namespace UnityEngine
         }
 
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
         public Vector3 localPosition
         {
@@ -151,12 +147,6 @@ namespace UnityEngine
         {
             get { return m_Pivot; }
             set { m_Pivot = value; }
-        }
-
-        public Vector2 anchoredPosition
-        {
-            get { return localPosition; }
-            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
         }
 
         public Rect rect
