@@ -23,17 +23,16 @@ namespace GiftInterstitialAds
         }
     }
 
-    public class GiftUnityInterstitialManager : MonoBehaviour, IGiftInterstitialManager
+    public class GiftUnityInterstitialManager : StandInAdNetwork, IGiftInterstitialManager
     {
-        const float Seconds = 1f;
-
         // Placement key -> its first config entry split at '#': source (the platform), placement id, weight.
         readonly Dictionary<string, string[]> placements = new Dictionary<string, string[]>();
-        readonly HashSet<string> ready = new HashSet<string>();
 
         GiftInterstitialStatusDidUpdateHandler statusObservers;
         GiftInterstitialDidImpressionHandler didImpression;
         GiftInterstitialDidDismissHandler didDismiss;
+
+        protected override string Kind { get { return "interstitial"; } }
 
         public void AddInterstitialStatusUpdatingObserver(GiftInterstitialStatusDidUpdateHandler handler) { statusObservers += handler; }
         public void RemoveInterstitialStatusUpdatingObserver(GiftInterstitialStatusDidUpdateHandler handler) { statusObservers -= handler; }
@@ -49,38 +48,24 @@ namespace GiftInterstitialAds
             }
             foreach (KeyValuePair<string, List<string>> pair in config.placement_config)
             {
-                if (pair.Value != null && pair.Value.Count > 0 && !placements.ContainsKey(pair.Key))
+                if (pair.Value != null && pair.Value.Count > 0 && StartPlacement(pair.Key))
                 {
                     placements[pair.Key] = (pair.Value[0] + "##").Split('#');
-                    StartCoroutine(Load(pair.Key));
                 }
             }
         }
 
         public void ShowInterstitial(string place, string placementKey)
         {
-            if (ready.Remove(placementKey))
-            {
-                Debug.Log("[stand-in interstitial] showing " + placementKey + " at " + place);
-                StatusDidUpdate(placementKey, false);
-                StartCoroutine(Show(placementKey));
-            }
+            Show(place, placementKey, Impression(placementKey));
         }
 
         public bool IsInterstitialReady(string placementKey)
         {
-            return ready.Contains(placementKey);
+            return IsReady(placementKey);
         }
 
-        IEnumerator Load(string placementKey)
-        {
-            yield return new WaitForSeconds(Seconds);
-            ready.Add(placementKey);
-            Debug.Log("[stand-in interstitial] ready: " + placementKey);
-            StatusDidUpdate(placementKey, true);
-        }
-
-        IEnumerator Show(string placementKey)
+        IEnumerator Impression(string placementKey)
         {
             string platform = placements[placementKey][0];
             string placementId = placements[placementKey][1];
@@ -89,15 +74,13 @@ namespace GiftInterstitialAds
                 didImpression(platform, placementKey, placementId);
             }
             yield return new WaitForSeconds(Seconds);
-            Debug.Log("[stand-in interstitial] dismissed " + placementKey);
             if (didDismiss != null)
             {
                 didDismiss(platform, placementKey, placementId);
             }
-            StartCoroutine(Load(placementKey));
         }
 
-        void StatusDidUpdate(string placementKey, bool isReady)
+        protected override void StatusDidUpdate(string placementKey, bool isReady)
         {
             if (statusObservers != null)
             {

@@ -23,17 +23,16 @@ namespace GiftVideoAds
         }
     }
 
-    public class GiftUnityVideoAdsManager : MonoBehaviour, IGiftVideoAdsManager
+    public class GiftUnityVideoAdsManager : StandInAdNetwork, IGiftVideoAdsManager
     {
-        const float Seconds = 1f;
-
         // Placement key -> its first placement id.
         readonly Dictionary<string, GiftVideoPlacementIdModel> placements = new Dictionary<string, GiftVideoPlacementIdModel>();
-        readonly HashSet<string> ready = new HashSet<string>();
 
         GiftVideoStatusDidUpdateHandler statusObservers;
         GiftVideoWillPlayHandler willPlay;
         GiftVideoDidFinishHandler didFinish;
+
+        protected override string Kind { get { return "video"; } }
 
         public void AddVideoStatusUpdatingObserver(GiftVideoStatusDidUpdateHandler handler) { statusObservers += handler; }
         public void RemoveVideoStatusUpdatingObserver(GiftVideoStatusDidUpdateHandler handler) { statusObservers -= handler; }
@@ -44,35 +43,21 @@ namespace GiftVideoAds
         {
             foreach (GiftVideoPlacementModel placement in model.placementModels)
             {
-                if (placement.placementIdModels.Count > 0 && !placements.ContainsKey(placement.placementKey))
+                if (placement.placementIdModels.Count > 0 && StartPlacement(placement.placementKey))
                 {
                     placements[placement.placementKey] = placement.placementIdModels[0];
-                    StartCoroutine(Load(placement.placementKey));
                 }
             }
         }
 
         public void PlayVideo(string place, string placementKey)
         {
-            if (ready.Remove(placementKey))
-            {
-                Debug.Log("[stand-in video] playing " + placementKey + " at " + place);
-                StatusDidUpdate(placementKey, false);
-                StartCoroutine(Play(placementKey));
-            }
+            Show(place, placementKey, Play(placementKey));
         }
 
         public bool IsVideoReady(string placementKey)
         {
-            return ready.Contains(placementKey);
-        }
-
-        IEnumerator Load(string placementKey)
-        {
-            yield return new WaitForSeconds(Seconds);
-            ready.Add(placementKey);
-            Debug.Log("[stand-in video] ready: " + placementKey);
-            StatusDidUpdate(placementKey, true);
+            return IsReady(placementKey);
         }
 
         IEnumerator Play(string placementKey)
@@ -83,15 +68,13 @@ namespace GiftVideoAds
                 willPlay(id.platform, id.placementId, null);
             }
             yield return new WaitForSeconds(Seconds);
-            Debug.Log("[stand-in video] finished " + placementKey);
             if (didFinish != null)
             {
                 didFinish(id.platform, id.placementId, true);
             }
-            StartCoroutine(Load(placementKey));
         }
 
-        void StatusDidUpdate(string placementKey, bool isReady)
+        protected override void StatusDidUpdate(string placementKey, bool isReady)
         {
             if (statusObservers != null)
             {
