@@ -35,6 +35,8 @@ public class FlowLightController : MonoBehaviour {
 	}
 	
 	public void RestartFlow() {
+		// A restart pending from the previous sweep would reset this one partway.
+		CancelInvoke("PlayOnceAgain");
 		mStopFlowLight = false;
 		mIsPlaying = !mStopFlowLight;
 		mUvAdd = 0;

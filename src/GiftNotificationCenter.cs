@@ -142,7 +142,8 @@ public class GiftNotificationCenter
         // Posting a name with no subscribers does nothing.
         if (notifications.TryGetValue(name, out handlers))
         {
-            foreach (KeyValuePair<string, GiftReceiveNotificationHandler> handler in handlers)
+            // A copy is walked, so a handler may add or remove subscriptions for this name.
+            foreach (KeyValuePair<string, GiftReceiveNotificationHandler> handler in new List<KeyValuePair<string, GiftReceiveNotificationHandler>>(handlers))
             {
 				GiftReceiveNotificationHandler notificationHandler = handler.Value;
 				if (notificationHandler != null)

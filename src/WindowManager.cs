@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// WindowManager
@@ -215,12 +216,12 @@ public class WindowManager : MonoBehaviour
 		}
 
 		GameObject _PopupWindow = null;
-		if(windows.TryGetValue(PopUpWindowDistance,out _PopupWindow))
+		if(windows.TryGetValue(PopUpWindowDistance,out _PopupWindow) && _PopupWindow != null)
 		{
 			Debug.Log(_PopupWindow.transform.childCount);
-			// A count of 1 means the view being closed is the last one left, because its destroy
-			// is still pending.
-			if(_PopupWindow.transform.childCount == 1)
+			// Input comes back once no open view is left on the pop-up layer. A closed view has
+			// left views already, though a deferred destroy still counts it as a child.
+			if(!views.Values.Any(_view => _view != null && _view.transform.parent == _PopupWindow.transform))
 			{
 				userInteractionEnabled(true);
 			}
@@ -231,7 +232,8 @@ public class WindowManager : MonoBehaviour
 	{
 		foreach(var listValues in windows)
 		{
-			if(listValues.Key != WindowManager.PopUpWindowDistance)
+			// A layer canvas destroyed with its scene is skipped; GetWindow makes it again.
+			if(listValues.Key != WindowManager.PopUpWindowDistance && listValues.Value != null)
 			{
 				// Every layer other than the pop-up one needs the CanvasGroup that CreateCanvas
 				// adds.
@@ -312,8 +314,8 @@ public class WindowManager : MonoBehaviour
 		if(distance == PopUpWindowDistance)
 		{
 			canvas.renderMode	= RenderMode.ScreenSpaceOverlay;
-			// Pop-ups take the highest sorting order so they draw above every other overlay layer.
-			canvas.sortingOrder = int.MaxValue;
+			// Pop-ups take the highest sorting order, 16-bit, so they draw above every other overlay layer.
+			canvas.sortingOrder = short.MaxValue;
 		}
 		else if(Camera.main.orthographic) 
 		{
@@ -324,7 +326,8 @@ public class WindowManager : MonoBehaviour
 		else 
 		{
 			canvas.renderMode	= RenderMode.ScreenSpaceOverlay;
-			canvas.sortingOrder = distance;
+			// A higher order draws in front, so a farther layer gets a lower one.
+			canvas.sortingOrder = -distance;
 		}
 
 		CanvasScaler canvasScaler 					= canvasGO.AddComponent<CanvasScaler>();

@@ -209,7 +209,8 @@ public class WindowManagerV2 : MonoBehaviour
 	{
 
 		int _viewIdx = GetViewIndex(name, distance);
-		if(_viewIdx < 0)
+		// Nothing to close when the view is missing or already on top.
+		if(_viewIdx < 0 || _viewIdx == viewStacks[distance].Count - 1)
 		{
 			return;
 		}
@@ -388,12 +389,12 @@ public class WindowManagerV2 : MonoBehaviour
 
         //唤醒界面操作，仅用于弹窗界面
 		GameObject _PopupWindow = null;
-		if(windows.TryGetValue(PopUpWindowDistance,out _PopupWindow))
+		if(windows.TryGetValue(PopUpWindowDistance,out _PopupWindow) && _PopupWindow != null)
 		{
 			Debug.Log(_PopupWindow.transform.childCount);
-			// A count of 1 means only the pop-up being destroyed is left, since Destroy has not
-			// run yet.
-			if(_PopupWindow.transform.childCount == 1)
+			// Input comes back once the pop-up stack is empty. A closed view has left the stack
+			// already, though its deferred destroy still counts it as a child.
+			if(GetTopView(PopUpWindowDistance) == null)
 			{
 				userInteractionEnabled(true);
 			}
@@ -404,7 +405,8 @@ public class WindowManagerV2 : MonoBehaviour
 	{
 		foreach(var listValues in windows)
 		{
-			if(listValues.Key != WindowManagerV2.PopUpWindowDistance)
+			// A layer canvas destroyed with its scene is skipped; GetWindow makes it again.
+			if(listValues.Key != WindowManagerV2.PopUpWindowDistance && listValues.Value != null)
 			{
 				listValues.Value.GetComponent<CanvasGroup>().blocksRaycasts = enabled;
 				listValues.Value.GetComponent<CanvasGroup>().interactable = enabled;
@@ -567,7 +569,8 @@ public class WindowManagerV2 : MonoBehaviour
 		if(distance == PopUpWindowDistance)
 		{
 			canvas.renderMode	= RenderMode.ScreenSpaceOverlay;
-			canvas.sortingOrder = int.MaxValue;
+			// Sorting orders are 16-bit, so this is the highest one.
+			canvas.sortingOrder = short.MaxValue;
 		}
 		else if(Camera.main.orthographic) 
 		{
@@ -578,7 +581,8 @@ public class WindowManagerV2 : MonoBehaviour
 		else 
 		{
 			canvas.renderMode	= RenderMode.ScreenSpaceOverlay;
-			canvas.sortingOrder = distance;
+			// A higher order draws in front, so a farther layer gets a lower one.
+			canvas.sortingOrder = -distance;
 		}
 
 		CanvasScaler canvasScaler 					= canvasGO.AddComponent<CanvasScaler>();

@@ -95,7 +95,10 @@ namespace GiftClient
 				GameInfoLoaded = true;
 			}
 
-			FillGameDataHasChanged ();
+			// The native side is told once both the item and the config are held.
+			if (GameItem != null && GameConfig != null) {
+				FillGameDataHasChanged ();
+			}
 
 			if (UseLocalDataFirstWhenNoData)
 			{

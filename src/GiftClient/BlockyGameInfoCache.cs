@@ -46,8 +46,8 @@ public class BlockyGameInfoCache : Singleton<BlockyGameInfoCache>
 				}
 			}
 
-			// Reaches the native notification, which reads both GameItem and GameConfig, so both
-			// need to be set by this call or an earlier one.
+			// The native notification reads both GameItem and GameConfig, so it is sent once both
+			// are set by this call or an earlier one.
 			LoadGameInfo(item, config);
 		}
 
@@ -85,8 +85,10 @@ public class BlockyGameInfoCache : Singleton<BlockyGameInfoCache>
 				saveToLocal();
 			}
 
-			// Sent on every call, even when both arguments are null.
-			BlockyGameDataHasChanged();
+			// Sent on every call once both the item and the config are held.
+			if (GameItem != null && GameConfig != null) {
+				BlockyGameDataHasChanged();
+			}
        }
 
         public int StageReward(int level, int stage){

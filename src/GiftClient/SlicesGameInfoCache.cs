@@ -88,8 +88,10 @@ namespace GiftClient{
       }
 
       // This runs even when both arguments are null, and it reads both GameItem and GameConfig, so
-      // each must have been set at least once.
-      SlicesGameDataHasChanged();
+      // it waits until each has been set at least once.
+      if(GameItem!=null && GameConfig!=null){
+        SlicesGameDataHasChanged();
+      }
 
     }
     /// <summary>

@@ -15,8 +15,8 @@ namespace LetMeOut
             solver.startSolve();
 
             var nodePath = solver.NodesPath;
-            int maxStep = Math.Min(stepHint, nodePath.Count);
-            // Count is never above the path length, so GetRange cannot go past the end.
+            int maxStep = Math.Max(0, Math.Min(stepHint, nodePath.Count));
+            // Count is never above the path length nor below zero, so GetRange stays in range.
             var lessNodes = nodePath.GetRange(0, maxStep);
             LetMeOutHintMoveAction preMove = null;
 

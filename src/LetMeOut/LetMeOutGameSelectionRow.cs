@@ -38,6 +38,10 @@ namespace LetMeOut
 					delay = (loopi + 1) * 2 / 60f;
 				}
 				var item = items[loopi];
+				// Cells hidden by RenderRow stay hidden.
+				if (!item.gameObject.activeSelf) {
+					continue;
+				}
 				StartCoroutine(_PlayRowInitEffect(item, delay));
 			}
 		}

@@ -27,6 +27,7 @@ namespace LetMeOut
 
         void OnClickUnlockButton()
         {
+            m_UnlockButton.interactable = m_CloseButton.interactable = false;
             // The container shrinks away before the view closes, so the membership view opens only
             // after this alert has left the window stack.
             StartCoroutine(LetMeOutAlertEffect.PlayScaleDisappearAnimation(m_Background, m_Container,
@@ -38,8 +39,9 @@ namespace LetMeOut
 
         void OnClickCloseButton()
         {
-            // The view closes only once the disappear animation ends, so a second tap during it
-            // starts another animation on the same objects.
+            // The view closes only once the disappear animation ends, so no button takes a second
+            // tap during it.
+            m_UnlockButton.interactable = m_CloseButton.interactable = false;
             StartCoroutine(LetMeOutAlertEffect.PlayScaleDisappearAnimation(m_Background, m_Container,
                 () => {
                     WindowManagerV2.CloseView(); 

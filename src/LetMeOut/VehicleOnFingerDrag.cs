@@ -22,6 +22,7 @@ public class VehicleOnFingerDrag : MonoBehaviour, IPointerDownHandler, IPointerU
 
 	private int min;
 	private int max;
+	private bool dragging;
 
 	public LetMeOut.VehicleModel vModel;
 	public bool canMove;
@@ -202,6 +203,7 @@ public class VehicleOnFingerDrag : MonoBehaviour, IPointerDownHandler, IPointerU
 		PlayingManager.instance.SetBlockState(vModel, 0);
 		min = PlayingManager.instance.Getleft(vModel);
 		max = PlayingManager.instance.Getright(vModel);
+		dragging = true;
 	}
 
 	// IDragHandler
@@ -245,14 +247,17 @@ public class VehicleOnFingerDrag : MonoBehaviour, IPointerDownHandler, IPointerU
 	// IEndDragHandler
 	public void OnEndDrag(PointerEventData eventData)
 	{
-		if (PlayingManager.instance.isCarMoving)
+		// A drag that began has freed its car's cells, so it ends here even when a second finger
+		// or an automatic move came since.
+		if (PlayingManager.instance.isCarMoving && !dragging)
 			return;
 
 		if (!vehicleCanMove())
 			return;
 
-		if (PlayingManager.instance.hitCount > 1)
+		if (PlayingManager.instance.hitCount > 1 && !dragging)
 			return;
+		dragging = false;
 
 		transform.Find("autoImage").GetComponent<Image>().color = new Color32(255, 255, 255, 255);
 

@@ -678,6 +678,7 @@ namespace PuzzleKiller
                 }
                 // Blocks until the last job counts ThreadCount down to 0 and signals.
                 done.WaitOne();
+                done.Close();
             }
         }
 
@@ -812,11 +813,16 @@ namespace PuzzleKiller
             else
             {
                 // When a level produces nothing, the search continues with the nodes put aside by
-                // the maxSearchNumber cap.
+                // the maxSearchNumber cap; with none of those either, there is no solution and
+                // NodesPath stays empty.
                 if (nodesToBeChecked.Count == 0)
                 {
                     nodesToBeChecked = nodesIgnored;
                     nodesIgnored = new List<SearchNode>();
+                    if (nodesToBeChecked.Count == 0)
+                    {
+                        return;
+                    }
                 }
 
                 List<SearchNode> result = new List<SearchNode>();

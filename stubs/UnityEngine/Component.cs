@@ -93,8 +93,10 @@ namespace UnityEngine
         public void Invoke(string methodName, float time)
         {
             MethodInfo method = Engine.FindMessage(GetType(), methodName);
-            StartCoroutine(InvokeLater(method, time));
+            StartCoroutine(InvokeLater(method, time)).methodName = "Invoke " + methodName;
         }
+
+        public void CancelInvoke(string methodName) { Engine.StopCoroutines(this, "Invoke " + methodName); }
 
         IEnumerator InvokeLater(MethodInfo method, float time)
         {

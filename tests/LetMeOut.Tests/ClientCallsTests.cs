@@ -45,6 +45,7 @@ namespace LetMeOut.Tests
 
                 var status = Call<GiftRefreshWalletCardsOperation, GiftRefreshWalletCardsInput, GiftRefreshWalletCardsOutput>();
                 GiftCardsDataCache cards = GiftCardsDataCache.Instance;
+                new GiftCardsDataCache().LoadCardsInfo(status.card_list, status.wallet);
                 cards.LoadConfig(status.available_currency_list, status.available_card_type_list);
                 cards.LoadCardsInfo(status.card_list, status.wallet);
                 Assert.Equal(0, cards.wallet.redeemed_card_count);
@@ -93,6 +94,12 @@ namespace LetMeOut.Tests
                 var fill = Call<FillingGamePlayAPIOperation, FillingGamePlayAPIInput, FillingGamePlayAPIOutput>();
                 FillingGameInfoCache.Instance.LoadGameInfo(fill.game_item);
                 Assert.Equal(2, FillingGameInfoCache.Instance.GameItem.stage);
+                // An item that comes before any config is kept, and saved.
+                FillingGameInfoCache.UseLocalDataFirstWhenNoData = true;
+                new FillingGameInfoCache().LoadGameInfo(fill.game_item);
+                FillingGameInfoCache.UseLocalDataFirstWhenNoData = false;
+                Assert.Contains("\"stage\":2", PlayerPrefs.GetString("fill_game_local_game_item_key"));
+                new SlicesGameInfoCache().LoadGameInfo(refresh.game_item);
 
                 BlockyGamePlayAPIOutput play = null;
                 for (int i = 0; i < 8; i++)
@@ -102,6 +109,7 @@ namespace LetMeOut.Tests
                 Assert.True(play.is_big_win);
                 Assert.Equal(new[] { 50, 1, 7 * 10 + 50 + 10 }, new[] { play.reward, play.hint_reward, play.user.coins });
                 Assert.Equal(play.reward, BlockyGameInfoCache.Instance.StageReward(play.game_item.level - 1, 8));
+                new BlockyGameInfoCache().LoadGameInfo(play.game_item);
 
                 // Saved to PlayerPrefs, the played item comes before the data file on the next load.
                 BlockyGameInfoCache.UseLocalDataFirstWhenNoData = true;

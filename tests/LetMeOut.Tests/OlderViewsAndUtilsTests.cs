@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -35,6 +36,8 @@ namespace LetMeOut.Tests
             GameObject popUp = WindowManager.ShowPopUpWindow("LetMeOutLoadingAlert");
             Assert.Equal("input is blocked at Window(Normal)", PointerInput.Blocked(view));
             Assert.Same(popUp, WindowManager.GetView("LetMeOutLoadingAlert"));
+            WindowManager.CloseWindow(WindowManager.ShowView("LetMeOutStageLockPopupView"));
+            Assert.NotNull(PointerInput.Blocked(view));
             WindowManager.CloseWindow(popUp);
             Assert.Null(PointerInput.Blocked(view));
             Assert.Null(WindowManager.GetView("LetMeOutLoadingAlert"));
@@ -94,6 +97,16 @@ namespace LetMeOut.Tests
             var all = GameUIUtils.CollectAllGameObjects(root);
             Assert.Equal(new[] { "root", "DebugEventLogView(Clone)", "LogText", "CloseButton" }, all.Keys);
             Assert.Same(root.transform.GetChild(1).Find("LogText").gameObject, all["LogText"]);
+
+            // A handler may drop its own subscription while its name is posted; the others still hear it.
+            var center = new GiftNotificationCenter();
+            var heard = new List<object>();
+            object leaving = "leaving", staying = 2;
+            center.AddNotification(leaving, "n", (n, p) => { heard.Add(leaving); center.RemoveNotification(leaving, "n"); });
+            center.AddNotification(staying, "n", (n, p) => heard.Add(staying));
+            center.PostNotification("n");
+            center.PostNotification("n");
+            Assert.Equal(new[] { leaving, staying, staying }, heard);
 
             var saver = new PlayPrefsSaver();
             saver.Save("n", 5);

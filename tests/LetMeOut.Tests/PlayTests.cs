@@ -77,6 +77,19 @@ namespace LetMeOut.Tests
             LetMeOutSoundPlayer.CanPlaySound = true;
             Assert.DoesNotContain(SoundManager.Played, s => s.Contains("car_move"));
 
+            // A drag that ends while an undo runs still lands its car on a cell and takes it.
+            var data = new PointerEventData { position = new Vector2(100, 100) };
+            Car(3).OnPointerDown(data);
+            Car(3).OnBeginDrag(data);
+            data.position += new Vector2(0.8f * Cell, 0);
+            Car(3).OnDrag(data);
+            Scene.Tap(View + "retreatButton");
+            Car(3).OnPointerUp(data);
+            Car(3).OnEndDrag(data);
+            Engine.RunSeconds(1);
+            Assert.Equal(new[] { 4, 1 }, new[] { Car(2).vModel.x, Car(3).vModel.x });
+            Assert.Equal(-Cell / 2, Car(3).transform.localPosition.x, 2);
+
             Scene.Tap(View + "restartButton");
             Engine.RunSeconds(0.5f);
             Assert.Equal(4, Car(2).vModel.x);

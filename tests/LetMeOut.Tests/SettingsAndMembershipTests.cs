@@ -91,8 +91,11 @@ namespace LetMeOut.Tests
             Scene.StartAtHome();
             WindowManagerV2.ShowView("LetMeOutRemoveAdsAlert", 10, false);
             Engine.RunSeconds(0.5f);
+            // Two taps in one frame close the alert alone.
+            UnityEngine.EventSystems.PointerInput.Tap(GameObject.Find(Alert + "closeButton"));
             Scene.Tap(Alert + "closeButton");
-            Assert.True(Scene.RunUntil(() => Scene.TopView() == "LetMeOutHomeView", 1));
+            Engine.RunSeconds(0.5f);
+            Assert.Equal("LetMeOutHomeView", Scene.TopView());
 
             WindowManagerV2.ShowView("LetMeOutRemoveAdsAlert", 10, false);
             Engine.RunSeconds(0.5f);

@@ -46,6 +46,8 @@ namespace LetMeOut.Tests
         public void HintFixerGivesLegalMovesUpToTheStepLimit()
         {
             Assert.Null(LetMeOutHintFixer.ResolveCurrentPuzzle(Layout, 0));
+            // Two long cars fill the exit column: the search runs out of boards and gives no hint.
+            Assert.Null(LetMeOutHintFixer.ResolveCurrentPuzzle("0,2,1,1,2 5,0,0,0,3 5,3,0,0,3"));
 
             var board = new Board(Layout);
             int count = 0;

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -65,11 +67,30 @@ namespace LetMeOut.Tests
             Assert.Equal(new[] { "TestViewClear close", "TestViewB close", "TestViewA uncovered TestViewB", "TestViewA appear TestViewB" }, Take());
             Assert.True(Shown(a));
             Assert.Equal("TestViewA", WindowManagerV2.GetTopView(Layer).Name);
+            WindowManagerV2.CloseToView("TestViewA", Layer);
+            Assert.Empty(Take());
 
             Engine.RunFrame();
             Assert.True(b == null);
             Assert.True(clear == null);
             Assert.Equal(1, WindowManagerV2.GetWindow(Layer).transform.childCount);
+
+            // Under a perspective camera, pop-ups draw over normal views and those over the background, in both
+            // managers; sorting orders are 16-bit.
+            foreach (Func<int, GameObject> window in new Func<int, GameObject>[] { d => WindowManager.GetWindow(d), d => WindowManagerV2.GetWindow(d) })
+            {
+                int[] orders = new[] { -1, 10, 100 }.Select(d => window(d).GetComponent<Canvas>().sortingOrder).ToArray();
+                Assert.True(orders[0] <= short.MaxValue && orders[0] > orders[1] && orders[1] > orders[2]);
+            }
+
+            // Input under the pop-ups comes back only when the last one closes, also when a view below closes first.
+            WindowManagerV2.ShowView("TestViewB", Layer);
+            WindowManagerV2.ShowPopUpView("LetMeOutLoadingAlert");
+            WindowManagerV2.CloseView(Layer);
+            Assert.NotNull(UnityEngine.EventSystems.PointerInput.Blocked(a));
+            WindowManagerV2.ShowPopUpView("LetMeOutLoadingAlert");
+            WindowManagerV2.CloseAllViews(WindowManagerV2.PopUpWindowDistance);
+            Assert.Null(UnityEngine.EventSystems.PointerInput.Blocked(a));
         }
     }
 }
