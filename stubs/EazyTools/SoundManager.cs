@@ -49,7 +49,7 @@ namespace EazyTools.SoundManager
             Console.WriteLine("Sound: " + line);
         }
 
-        static int Start(AudioClip clip, string kind)
+        static int PlayNew(AudioClip clip, string kind)
         {
             var audio = new Audio(++nextId, clip, kind);
             audios[audio.audioID] = audio;
@@ -57,11 +57,11 @@ namespace EazyTools.SoundManager
             return audio.audioID;
         }
 
-        public static int PlayMusic(AudioClip clip, float volume, bool loop, bool persist) { return Start(clip, "music"); }
+        public static int PlayMusic(AudioClip clip, float volume, bool loop, bool persist) { return PlayNew(clip, "music"); }
 
-        public static int PlaySound(AudioClip clip, float volume, bool loop) { return Start(clip, "sound"); }
+        public static int PlaySound(AudioClip clip, float volume, bool loop) { return PlayNew(clip, "sound"); }
 
-        public static int PlayUISound(AudioClip clip, float volume) { return Start(clip, "ui"); }
+        public static int PlayUISound(AudioClip clip, float volume) { return PlayNew(clip, "ui"); }
 
         public static Audio GetAudio(int audioID)
         {

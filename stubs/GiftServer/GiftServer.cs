@@ -140,9 +140,8 @@ namespace GiftServer
             };
             foreach (string game in Games)
             {
-                string name = game;
-                routes.Add("POST /game/" + name + "/play/", (uid, body, req) => PlayGame(FindUser(uid), name));
-                routes.Add("POST /game/" + name + "/refresh/", (uid, body, req) => RefreshGame(FindUser(uid), name));
+                routes.Add("POST /game/" + game + "/play/", (uid, body, req) => PlayGame(FindUser(uid), game));
+                routes.Add("POST /game/" + game + "/refresh/", (uid, body, req) => RefreshGame(FindUser(uid), game));
             }
         }
 

@@ -11,8 +11,6 @@ namespace UnityEngine
         bool selfActive = true;
         /// <summary>Set on the trees that Resources builds: assets are never in the scene.</summary>
         internal bool isAsset;
-        /// <summary>Whether Awake/OnEnable were last delivered as active (see Engine.RefreshActive).</summary>
-        internal bool activeDelivered;
 
         public GameObject() : this("New Game Object") { }
 
