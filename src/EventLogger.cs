@@ -46,13 +46,13 @@ public class EventLogger : Singleton<EventLogger>
 	/// </summary>
 	public string UTString() {
 		GiftClient.GiftUser user = Singleton<GiftClient.GiftUserInfoCache>.Instance.CurrentUser;
-		string gi_userbucket = null;
+		string bucket = null;
 		if (!string.IsNullOrEmpty (user.ut)) 
 		{
-			utMap.TryGetValue (user.ut, out gi_userbucket);
+			utMap.TryGetValue (user.ut, out bucket);
 		}
-		if (gi_userbucket != null) {
-			return gi_userbucket;
+		if (bucket != null) {
+			return bucket;
 		}
 		return "unknown";
 	}
@@ -75,8 +75,7 @@ public class EventLogger : Singleton<EventLogger>
         if (logOnlyOnceKey != null) {
             // GetInt returns 0 for a missing key, so the first call with a new key always passes
             // this check.
-            int v = PlayerPrefs.GetInt (logOnlyOnceKey);
-            if ( v == 1) {
+            if (PlayerPrefs.GetInt (logOnlyOnceKey) == 1) {
                 return ;
             }
             // Saving at once keeps the flag even if the app is killed before Unity saves
@@ -103,8 +102,7 @@ public class EventLogger : Singleton<EventLogger>
     /// </summary>
     public void calEvent(string eventName, string key, string value, int number, string logOnlyOnceKey = null) {
          if (logOnlyOnceKey != null) {
-            int v = PlayerPrefs.GetInt (logOnlyOnceKey);
-            if ( v == 1) {
+            if (PlayerPrefs.GetInt (logOnlyOnceKey) == 1) {
                 return ;
             }
             PlayerPrefs.SetInt(logOnlyOnceKey, 1);
@@ -301,10 +299,10 @@ public class EventLogger : Singleton<EventLogger>
 	{
 		// With place "home", placementKey "k1" and platform "net", this gives "click_home_k1_net";
 		// the id form puts placementId in place of the key.
-		string udidk = string.Format("click_{0}_{1}_{2}", place, placementKey, platform);
-		string udid = string.Format("click_{0}_{1}_{2}", place, placementId, platform);
-		LogEvent("native_ad_action", UTString() + "_keyinfo", udidk);
-		LogEvent("native_ad_action", UTString() + "_idinfo", udid);
+		string keyInfo = string.Format("click_{0}_{1}_{2}", place, placementKey, platform);
+		string idInfo = string.Format("click_{0}_{1}_{2}", place, placementId, platform);
+		LogEvent("native_ad_action", UTString() + "_keyinfo", keyInfo);
+		LogEvent("native_ad_action", UTString() + "_idinfo", idInfo);
 
 		xiTrackNativeAdsClick (platform, placementKey, placementId);
 
@@ -315,45 +313,43 @@ public class EventLogger : Singleton<EventLogger>
 
 	public void LogCloseNativeAd(string platform, string place, string placementKey, string placementId)
 	{
-		string udidk = string.Format("close_{0}_{1}_{2}", place, placementKey, platform);
-		string udid = string.Format("close_{0}_{1}_{2}", place, placementId, platform);
-		LogEvent("native_ad_action", UTString() + "_keyinfo", udidk);
-		LogEvent("native_ad_action", UTString() + "_idinfo", udid);
+		string keyInfo = string.Format("close_{0}_{1}_{2}", place, placementKey, platform);
+		string idInfo = string.Format("close_{0}_{1}_{2}", place, placementId, platform);
+		LogEvent("native_ad_action", UTString() + "_keyinfo", keyInfo);
+		LogEvent("native_ad_action", UTString() + "_idinfo", idInfo);
 	}
 
 	public void LogRegisterNativeAd(string platform, string place, string placementKey, string placementId)
 	{
-		// udid holds the placementKey form and goes under "_keyinfo", and udidk holds the
-		// placementId form and goes under "_idinfo". The keys carry the same values as in the
-		// click logs.
-		string udidk = string.Format("{0}_{1}_{2}", place, placementId, platform);
-		string udid = string.Format("{0}_{1}_{2}", place, placementKey, platform);
-		LogEvent("native_ad_register", UTString() + "_keyinfo", udid);
-		LogEvent("native_ad_register", UTString() + "_idinfo", udidk);
+		// The keys carry the same values as in the click logs.
+		string idInfo = string.Format("{0}_{1}_{2}", place, placementId, platform);
+		string keyInfo = string.Format("{0}_{1}_{2}", place, placementKey, platform);
+		LogEvent("native_ad_register", UTString() + "_keyinfo", keyInfo);
+		LogEvent("native_ad_register", UTString() + "_idinfo", idInfo);
 
 		xiTrackNativeAdsImpression (platform, placementKey, placementId);
 	}
 
 	public void LogClickStandardBanner(string platform, string place, string placementKey, string placementId)
 	{
-		string udidk = string.Format("click_{0}_{1}_{2}", place, placementKey, platform);
-		string udid = string.Format("click_{0}_{1}_{2}", place, placementId, platform);
-		LogEvent("banner_action", UTString() + "_keyinfo", udidk);
-		LogEvent("banner_action", UTString() + "_idinfo", udid);
+		string keyInfo = string.Format("click_{0}_{1}_{2}", place, placementKey, platform);
+		string idInfo = string.Format("click_{0}_{1}_{2}", place, placementId, platform);
+		LogEvent("banner_action", UTString() + "_keyinfo", keyInfo);
+		LogEvent("banner_action", UTString() + "_idinfo", idInfo);
 	}
 
 	public void LogRegisterStandardBanner(string platform, string place, string placementKey, string placementId)
 	{
-		string udidk = string.Format("{0}_{1}_{2}", place, placementId, platform);
-		string udid = string.Format("{0}_{1}_{2}", place, placementKey, platform);
-		LogEvent("banner_register", UTString() + "_keyinfo", udid);
-		LogEvent("banner_register", UTString() + "_idinfo", udidk);
+		string idInfo = string.Format("{0}_{1}_{2}", place, placementId, platform);
+		string keyInfo = string.Format("{0}_{1}_{2}", place, placementKey, platform);
+		LogEvent("banner_register", UTString() + "_keyinfo", keyInfo);
+		LogEvent("banner_register", UTString() + "_idinfo", idInfo);
 	}
 
 	public void LogVideoDidLoad(string placementId, string platform, string result) 
 	{
-		string num = string.Format("{0}_{1}_{2}", placementId, platform, result);
-		LogEvent("video_load_result", "idinfo", num);
+		string idInfo = string.Format("{0}_{1}_{2}", placementId, platform, result);
+		LogEvent("video_load_result", "idinfo", idInfo);
 	}
 
 	public void LogVideoStatus(string place, bool ready)
@@ -381,15 +377,15 @@ public class EventLogger : Singleton<EventLogger>
 
 	public void LogInterstitialStatus(string place, bool ready)
 	{
-		string num = string.Format("{0}_{1}", place, ready ? 1 : 0);
-		LogEvent("interstitial_imp_result", "resultinfo", num);
+		string resultInfo = string.Format("{0}_{1}", place, ready ? 1 : 0);
+		LogEvent("interstitial_imp_result", "resultinfo", resultInfo);
 	}
 
 	public void LogInterstitialDidImpression(string where, string placementKey, string placementId, string platform) 
 	{
-		string key = string.Format("{0}_{1}_{2}", where, placementId, platform);
+		string idInfo = string.Format("{0}_{1}_{2}", where, placementId, platform);
 		// The parts are ordered where, placementId, platform, as in "end_p7_net".
-		LogEvent ("interstitial_register", EventLogger.Instance.UTString () + "-idinfo", key);
+		LogEvent ("interstitial_register", EventLogger.Instance.UTString () + "-idinfo", idInfo);
         
 		xiTrackInterstitialImpression (platform, placementKey, placementId);
 
@@ -402,8 +398,8 @@ public class EventLogger : Singleton<EventLogger>
 	{
 		// Only where and platform go into the logged string; placementKey and placementId are not
 		// used.
-		string udidk = string.Format("click_{0}_{1}", where, platform);
-		LogEvent ("interstitial_action", EventLogger.Instance.UTString () + "-keyinfo", udidk);
+		string keyInfo = string.Format("click_{0}_{1}", where, platform);
+		LogEvent ("interstitial_action", EventLogger.Instance.UTString () + "-keyinfo", keyInfo);
 		MonoSingleton<UnityMainThreadDispatcher>.Instance.Enqueue(() => {
 			LogAdCampaignSupportEventInterstitialClick();
 		});
@@ -411,8 +407,8 @@ public class EventLogger : Singleton<EventLogger>
 
 	public void LogDidCloseInterstitial(string where, string placementKey, string placementId, string platform) 
 	{
-		string udidk = string.Format("close_{0}_{1}", where, platform);
-		LogEvent ("interstitial_action", EventLogger.Instance.UTString () + "-keyinfo", udidk);
+		string keyInfo = string.Format("close_{0}_{1}", where, platform);
+		LogEvent ("interstitial_action", EventLogger.Instance.UTString () + "-keyinfo", keyInfo);
 	}
 
 	public void xiTrackFirstLaunch() 
