@@ -36,8 +36,7 @@ public class MessageConnectUnityClient {
 					return _instance;
 				}
 
-				MessageConnectUnityClient messageClient = new MessageConnectUnityClient();
-				_instance = messageClient;
+				_instance = new MessageConnectUnityClient();
 
 				return _instance;
 			}

@@ -124,9 +124,8 @@ namespace GiftDeviceInfo {
 		}
 
 		public bool IsDeviceOutOfControl () {
-            var outOfcontrol = needWuPower();
 			// Only the exact string "YES" counts as true; null or any other value gives false.
-			return outOfcontrol == "YES";
+			return needWuPower() == "YES";
 		}
 
 

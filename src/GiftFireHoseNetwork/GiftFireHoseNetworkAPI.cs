@@ -34,7 +34,7 @@ namespace GiftFireHoseNetwork
 		public Output output;
 		public GiftFireHoseAPI()
 		{
-			operation = (Operation)Activator.CreateInstance(typeof(Operation));
+			operation = new Operation();
 			input = new Input();
 			output = new Output();
 		}

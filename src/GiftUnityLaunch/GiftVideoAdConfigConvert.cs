@@ -70,8 +70,7 @@ namespace GiftUnityLaunch
 				return null;
 			}
 			List<GiftVideoPlacementIdModel> placementIdModes = placementIdModels(globalConfig);
-			GiftVideoPlacementModel globalModel = new GiftVideoPlacementModel(PlacementKey_Global, placementIdModes);
-			return globalModel;
+			return new GiftVideoPlacementModel(PlacementKey_Global, placementIdModes);
 		}
 
 		/// <summary>
@@ -83,8 +82,7 @@ namespace GiftUnityLaunch
 			// A missing list becomes an empty one, so this method never returns null.
 			List<string> negativeConfig = placementConfig.negative == null ?  new List<string>() : placementConfig.negative;
 			List<GiftVideoPlacementIdModel> placementIdModes = placementIdModels(negativeConfig);
-			GiftVideoPlacementModel negativeModel = new GiftVideoPlacementModel (PlacementKey_Negative, placementIdModes);
-			return negativeModel;
+			return new GiftVideoPlacementModel (PlacementKey_Negative, placementIdModes);
 		}
 
 		/// <summary>
@@ -125,8 +123,7 @@ namespace GiftUnityLaunch
 			if (videoType == GiftVideoAdType.count) {
 				return null;
 			}
-			GiftVideoPlacementIdModel placementIdModel = new GiftVideoPlacementIdModel(videoType, placementId, weight, 0);
-			return placementIdModel;
+			return new GiftVideoPlacementIdModel(videoType, placementId, weight, 0);
 		}
 
 		/// <summary>

@@ -55,27 +55,26 @@ namespace GiftUnityNetwork
 				}
 			};
 
-			string inquiryID = string.Empty;
-			Debug.Log(inquiryID);
+			string requestId = string.Empty;
+			Debug.Log(requestId);
 			// Only an exact "POST" sends a body. Anything else, including "post", goes out as a
 			// GET.
 			if (API.operation.method == "POST") {
-				inquiryID = PostRequst(requestSuccess, requestFail);
+				requestId = PostRequst(requestSuccess, requestFail);
 			}
 			else {
-				inquiryID = GetRequst(requestSuccess, requestFail);
+				requestId = GetRequst(requestSuccess, requestFail);
 			}
 
-			return inquiryID;
+			return requestId;
 		}
 
 		// POST
 		private string PostRequst(RequestSuccess<APIOutput> onSuccess = null, RequestFail onFail = null)
 		{
-			APIInput input = API.input;
 			// This single string is both the body and the signature input. It must not be
 			// serialized again, because timestamp changes on every read.
-			string bodyString = JsonMapper.ToJson(input);
+			string bodyString = JsonMapper.ToJson(API.input);
 			Debug.Log("post request body " + bodyString);
 
 			// Encrpt replaces the whole query, so any query in the route is lost.

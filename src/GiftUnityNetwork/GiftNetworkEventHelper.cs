@@ -15,8 +15,7 @@ namespace GiftUnityNetwork
 				return;
 			}
 
-			var eventName = requestName + "-" + result;
-			Singleton<GiftNetworkEventHelper>.Instance.EventLogger.Invoke("network_request", "result", eventName);
+			Singleton<GiftNetworkEventHelper>.Instance.EventLogger.Invoke("network_request", "result", requestName + "-" + result);
 		}
 	}
 }

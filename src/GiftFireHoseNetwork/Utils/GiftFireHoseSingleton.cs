@@ -27,8 +27,7 @@ namespace GiftFireHoseNetwork.Utils
                 {
                     if (_instance == null)
                     {
-                        T single = new T();
-                        _instance = single;
+                        _instance = new T();
                     }
                     return _instance;
                 }

@@ -15,7 +15,7 @@ namespace Jalsarix.GDPR {
     /// </summary>
     public void Show(string privacyUrl, Action OnConfirm, Action OnCancel) {
       GameObject g = Resources.Load<GameObject>("gdpr");
-      gdprInstance = GameObject.Instantiate(g) as GameObject;
+      gdprInstance = GameObject.Instantiate(g);
       GDPRDialog dlg = gdprInstance.GetComponent<GDPRDialog>();
       dlg.PrivacyLink.onClick.AddListener(() => {
         Application.OpenURL(privacyUrl);
