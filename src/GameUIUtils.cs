@@ -56,7 +56,7 @@ public class GameUIUtils
 		}
 
 		var parent = _UIRoot.transform;
-		GameObject _go = GameObject.Instantiate(_Prefab, parent, false) as GameObject;
+		GameObject _go = GameObject.Instantiate(_Prefab, parent, false);
 		// A negative index leaves the instance as the last child, which is where Instantiate puts
 		// it.
 		if(sibIdx >= 0)

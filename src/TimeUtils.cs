@@ -14,8 +14,7 @@ public class TimeUtils
 
 	public static long GetCurrentUTSeconds()
 	{
-		long secs = (long)(DateTime.UtcNow.Subtract(new DateTime(1970, 1, 1))).TotalSeconds;
-		return secs;
+		return (long)(DateTime.UtcNow.Subtract(new DateTime(1970, 1, 1))).TotalSeconds;
 	}
 
 	public static string GetTimeFormat(double _time)
@@ -28,8 +27,7 @@ public class TimeUtils
 		// Whole days fold into the hour field, so 90061 seconds (1 day, 1 h, 1 min, 1 s) gives
 		// "25:01:01".
 		TimeSpan span = TimeSpan.FromSeconds(_time);    
-		string time = String.Format("{0:D2}:{1:D2}:{2:D2}", span.Days * 24 + span.Hours, span.Minutes, span.Seconds);
-		return time;
+		return String.Format("{0:D2}:{1:D2}:{2:D2}", span.Days * 24 + span.Hours, span.Minutes, span.Seconds);
 	}
 
 	
@@ -69,8 +67,7 @@ public class TimeUtils
 	{
 		TimeSpan span = TimeSpan.FromSeconds(_time);    
 		// Hours and days are dropped, so 3725 seconds gives "02:05", the same as 125.
-		string time = String.Format("{0:D2}:{1:D2}",  span.Minutes, span.Seconds);
-		return time;
+		return String.Format("{0:D2}:{1:D2}",  span.Minutes, span.Seconds);
 	}
 
 	public static bool isSameDay(double day1, double day2)
@@ -82,8 +79,7 @@ public class TimeUtils
 		// apart counts as the same day even across midnight.
 		TimeSpan ss = span2 - span1;
 
-		int s = ss.Days;
-		if(s == 0)
+		if(ss.Days == 0)
 		{
 			return true;
 		}
@@ -102,9 +98,9 @@ public class TimeUtils
 		return ss.Days;
 	}
 
-	public static long Day0(long ticks)
+	public static long Day0(long utcSeconds)
 	{
-		DateTime dt = ConvertUTCSecondToDateTime(ticks);
+		DateTime dt = ConvertUTCSecondToDateTime(utcSeconds);
 		// Drops the time of day; with the Unix-seconds input this returns the seconds at 00:00 of
 		// that day.
 		DateTime tmp = new DateTime(dt.Year, dt.Month, dt.Day);
@@ -150,9 +146,7 @@ public class TimeUtils
 		// result tracks local now minus the epoch.
 		DateTime start = System.TimeZone.CurrentTimeZone.ToLocalTime(DateTime.Now);
 		DateTime utcStart = System.TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-		long timeStamp = (long)(start - utcStart).TotalMilliseconds;
-
-		return timeStamp;
+		return (long)(start - utcStart).TotalMilliseconds;
 	}
 
 	public static string Parse2FloatSecond(TimeSpan _timeSpan)
@@ -167,14 +161,14 @@ public class TimeUtils
 	/// <summary>
 	/// 获取从1/1/1970到现在的秒数
 	/// </summary>
-	/// <param name="bflag">If set to <c>true</c> bflag.</param>
-	public static long GetTimeStamp(bool bflag = false)
+	/// <param name="inSeconds">If set to <c>true</c>, seconds.</param>
+	public static long GetTimeStamp(bool inSeconds = false)
 	{
 		// True returns whole seconds and false returns milliseconds; Convert.ToInt64 rounds rather
 		// than truncates.
 		System.TimeSpan ts = System.DateTime.UtcNow - new DateTime(1970, 1, 1);
 		long ret;
-		if (bflag)
+		if (inSeconds)
 			ret = Convert.ToInt64(ts.TotalSeconds);
 		else
 			ret = Convert.ToInt64(ts.TotalMilliseconds);

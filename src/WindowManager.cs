@@ -74,7 +74,7 @@ public class WindowManager : MonoBehaviour
 	/// <returns>界面实例</returns>
 	/// <param name="viewName">视图名称</param>
 	/// <param name="distance">层级距离</param>
-	public static GameObject ShowWindow(string viewName, int distance = 10)
+	public static GameObject ShowWindow(string viewName, int distance = NormalWindowDistance)
 	{
 		return ShowView(viewName, distance);
 	}
@@ -85,7 +85,7 @@ public class WindowManager : MonoBehaviour
 	/// </summary>
 	/// <param name="viewName">View name.</param>
 	/// <param name="distance">Distance.</param>
-	public static GameObject ShowView(string viewName, int distance = 10)
+	public static GameObject ShowView(string viewName, int distance = NormalWindowDistance)
 	{
 		GameObject _view = null;
 		//如果存在于已打开的视图集合中，则直接返回
@@ -107,7 +107,7 @@ public class WindowManager : MonoBehaviour
 		var viewGO = GetPrefab(viewName);
 
 		// 3.实例化一个视图
-		_view = GameObject.Instantiate(viewGO, windowGO.transform, false) as GameObject;
+		_view = GameObject.Instantiate(viewGO, windowGO.transform, false);
 
 		// 4.缓存视图
 		views[viewName] 	= _view;
@@ -230,15 +230,15 @@ public class WindowManager : MonoBehaviour
 
 	private static void userInteractionEnabled(bool enabled)
 	{
-		foreach(var listValues in windows)
+		foreach(var layer in windows)
 		{
 			// A layer canvas destroyed with its scene is skipped; GetWindow makes it again.
-			if(listValues.Key != WindowManager.PopUpWindowDistance && listValues.Value != null)
+			if(layer.Key != WindowManager.PopUpWindowDistance && layer.Value != null)
 			{
 				// Every layer other than the pop-up one needs the CanvasGroup that CreateCanvas
 				// adds.
-				listValues.Value.GetComponent<CanvasGroup>().blocksRaycasts = enabled;
-				listValues.Value.GetComponent<CanvasGroup>().interactable = enabled;
+				layer.Value.GetComponent<CanvasGroup>().blocksRaycasts = enabled;
+				layer.Value.GetComponent<CanvasGroup>().interactable = enabled;
 			}
 
 		}
@@ -261,7 +261,7 @@ public class WindowManager : MonoBehaviour
 	/// </summary>
 	/// <returns>The window.</returns>
 	/// <param name="distance">Distance.</param>
-	public static GameObject GetWindow(int distance = 10)
+	public static GameObject GetWindow(int distance = NormalWindowDistance)
 	{
 		GameObject _window;
 		if( !windows.TryGetValue(distance, out _window) )
@@ -334,9 +334,9 @@ public class WindowManager : MonoBehaviour
 		canvasScaler.uiScaleMode 					= CanvasScaler.ScaleMode.ScaleWithScreenSize;
 		canvasScaler.referenceResolution 			= _designResolution;
 
-		GraphicRaycaster _gr 						= canvasGO.AddComponent<GraphicRaycaster>();
+		canvasGO.AddComponent<GraphicRaycaster>();
 		// The CanvasGroup lets userInteractionEnabled block input on the whole layer.
-		CanvasGroup _CanvasGroup 					= canvasGO.AddComponent<CanvasGroup>();	//用于禁用界面触屏作用
+		canvasGO.AddComponent<CanvasGroup>();	//用于禁用界面触屏作用
 
 		return canvasGO;
 	}

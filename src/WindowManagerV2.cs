@@ -86,7 +86,7 @@ public class WindowManagerV2 : MonoBehaviour
 			return null;
 		}
 		// 3.实例化一个视图
-		_view = GameObject.Instantiate(viewGO, windowGO.transform, false) as GameObject;
+		_view = GameObject.Instantiate(viewGO, windowGO.transform, false);
 		// Each call creates a new instance; unlike WindowManager there is no reuse, so the same
 		// name can be stacked more than once.
 		_view.name = viewName;
@@ -143,8 +143,7 @@ public class WindowManagerV2 : MonoBehaviour
 			//上一个界面生命周期变化
 			if(hidePreviousView)
 			{
-				var _Canvas = _topWindowView.View.GetComponent<Canvas>();
-				_Canvas.enabled = false;
+				_topWindowView.View.GetComponent<Canvas>().enabled = false;
 			}
 			// The covered view always stops taking input, even when hidePreviousView is false and
 			// it stays visible.
@@ -157,8 +156,7 @@ public class WindowManagerV2 : MonoBehaviour
 		{
 			// Two below the top is always hidden, so at most the top two views render.
 			WindowViewInfo _viewInfo2 = _viewStack[_viewStack.Count - 2];
-			Canvas _Canvas = _viewInfo2.View.GetComponent<Canvas>();
-			_Canvas.enabled = false;
+			_viewInfo2.View.GetComponent<Canvas>().enabled = false;
 		}
 
 		_viewStack.Add(_windowView);
@@ -219,9 +217,9 @@ public class WindowManagerV2 : MonoBehaviour
 		{
 			//获得当前视图索引
 			int _curIdx = _viewStack.Count - 1;
-			WindowViewInfo _tmp;
+			WindowViewInfo _viewInfo;
 			WindowViewInfo _recordInfo = null;
-			WindowViewController _tmpController;
+			WindowViewController _viewController;
 			while(_curIdx > _viewIdx)
 			{
 				// Keeps the view that sat directly above the target, so it can be passed as the
@@ -231,9 +229,9 @@ public class WindowManagerV2 : MonoBehaviour
 					_recordInfo = _viewStack[_curIdx];
 				}
 				//获得最上层view
-				_tmp = _viewStack[_curIdx];
-				_tmpController = GetWindowViewController(_tmp.View);
-				_tmpController.ViewWillClose();
+				_viewInfo = _viewStack[_curIdx];
+				_viewController = GetWindowViewController(_viewInfo.View);
+				_viewController.ViewWillClose();
 				// CloseTopView sends no callbacks and does not restore the view below; the code
 				// after the loop does that once for the target.
 				CloseTopView(distance);
@@ -241,18 +239,17 @@ public class WindowManagerV2 : MonoBehaviour
 			}
 
 
-			_tmp = _viewStack[_curIdx];
-			Canvas _Canvasf = _tmp.View.GetComponent<Canvas>();
-			_Canvasf.enabled = true;
-			_tmp.View.GetComponent<GraphicRaycaster>().enabled = true;
-			_tmpController = GetWindowViewController(_tmp.View);
-			_tmpController.ViewIsUncovered(_recordInfo);
+			_viewInfo = _viewStack[_curIdx];
+			_viewInfo.View.GetComponent<Canvas>().enabled = true;
+			_viewInfo.View.GetComponent<GraphicRaycaster>().enabled = true;
+			_viewController = GetWindowViewController(_viewInfo.View);
+			_viewController.ViewIsUncovered(_recordInfo);
 
 			// The target gets ViewDidAppear only if the view just above it was opaque, the same
 			// rule used when opening.
 			if(GetWindowViewController(_recordInfo.View).IsOpaque())
 			{
-				_tmpController.ViewDidAppear(_recordInfo);
+				_viewController.ViewDidAppear(_recordInfo);
 			}
 
 
@@ -267,19 +264,19 @@ public class WindowManagerV2 : MonoBehaviour
 	{
 		// Pops and destroys without any lifecycle calls; callers send them.
 		GameObject _closeView = null;
-		WindowViewInfo _closePreviousView = null;
-		List<WindowViewInfo> closePreviousViews = null;
-		if(viewStacks.TryGetValue(distance, out closePreviousViews))
+		WindowViewInfo _closeViewInfo = null;
+		List<WindowViewInfo> _viewStack = null;
+		if(viewStacks.TryGetValue(distance, out _viewStack))
 		{
-			if(closePreviousViews.Count == 0)
+			if(_viewStack.Count == 0)
 			{
 				return;
 			}
-			int _previousViewIndex = closePreviousViews.Count - 1;
+			int _topViewIndex = _viewStack.Count - 1;
 			//当前关闭的视图
-			_closePreviousView = closePreviousViews[_previousViewIndex];
-			_closeView = _closePreviousView.View;
-			closePreviousViews.RemoveAt(_previousViewIndex);
+			_closeViewInfo = _viewStack[_topViewIndex];
+			_closeView = _closeViewInfo.View;
+			_viewStack.RemoveAt(_topViewIndex);
 			DestroyView(_closeView);
 		}
 	}
@@ -292,33 +289,33 @@ public class WindowManagerV2 : MonoBehaviour
 	public static void CloseView(int distance = NormalWindowDistance)
 	{
 		GameObject _closeView = null;
-		WindowViewInfo _closePreviousView = null;
+		WindowViewInfo _closeViewInfo = null;
 
-		List<WindowViewInfo> closePreviousViews = null;
-		if(viewStacks.TryGetValue(distance, out closePreviousViews))
+		List<WindowViewInfo> _viewStack = null;
+		if(viewStacks.TryGetValue(distance, out _viewStack))
 		{
-			if(closePreviousViews.Count == 0)
+			if(_viewStack.Count == 0)
 			{
 				return;
 			}
-			int _previousViewIndex = closePreviousViews.Count - 1;
+			int _topViewIndex = _viewStack.Count - 1;
 			//当前关闭的视图
-			_closePreviousView = closePreviousViews[_previousViewIndex];
-			_closeView = _closePreviousView.View;
+			_closeViewInfo = _viewStack[_topViewIndex];
+			_closeView = _closeViewInfo.View;
 
 			WindowViewController _windowViewController = GetWindowViewController(_closeView);
 			//当前界面生命周期，将要关闭
 			_windowViewController.ViewWillClose();
 
 			//移除堆栈
-			closePreviousViews.RemoveAt(_previousViewIndex);
+			_viewStack.RemoveAt(_topViewIndex);
 
 			//当前层级下有视图时则显示顶部的界面
-			if(closePreviousViews.Count > 0)
+			if(_viewStack.Count > 0)
 			{
-				int _lastViewIdx = closePreviousViews.Count - 1;
+				int _lastViewIdx = _viewStack.Count - 1;
 				//堆栈里的最后一个界面
-				WindowViewInfo _lastWindowViewInfo = closePreviousViews[_lastViewIdx];
+				WindowViewInfo _lastWindowViewInfo = _viewStack[_lastViewIdx];
 
 				//最后一个界面是否隐藏前一个界面
 				bool _HidePreviousView = _lastWindowViewInfo.HidePreviousView;
@@ -330,12 +327,12 @@ public class WindowManagerV2 : MonoBehaviour
 				_lastViewInstance.GetComponent<GraphicRaycaster>().enabled = true;
 
 				//找到前一个界面
-				if(closePreviousViews.Count > 1)
+				if(_viewStack.Count > 1)
 				{
-					int _previousViewIndex2 = closePreviousViews.Count - 2;
+					int _previousViewIndex2 = _viewStack.Count - 2;
 
 					//找到上一个界面
-					WindowViewInfo _previousViewInfo2 = closePreviousViews[_previousViewIndex2];
+					WindowViewInfo _previousViewInfo2 = _viewStack[_previousViewIndex2];
 
 					// The view two below is shown again only if the new top did not hide the view
 					// before it.
@@ -353,20 +350,20 @@ public class WindowManagerV2 : MonoBehaviour
 			// closed view still exists while they run.
 			DestroyView(_closeView);
 
-			if(closePreviousViews.Count > 0)
+			if(_viewStack.Count > 0)
 			{
-				int _previousViewIndex = closePreviousViews.Count - 1;
+				int _topViewIndex = _viewStack.Count - 1;
 				//前面一个界面Controller
-				WindowViewInfo _nextCurrentViewInfo = closePreviousViews[_previousViewIndex];
+				WindowViewInfo _nextCurrentViewInfo = _viewStack[_topViewIndex];
 				WindowViewController _windowViewController = GetWindowViewController(_nextCurrentViewInfo.View);
 
 				//关闭了界面时触发
-				_windowViewController.ViewIsUncovered(_closePreviousView);
+				_windowViewController.ViewIsUncovered(_closeViewInfo);
 
 				//当前界面是否不透明,非透明界面完全覆盖前面一层的界面
-				if(GetWindowViewController(_closePreviousView.View).IsOpaque())
+				if(GetWindowViewController(_closeViewInfo.View).IsOpaque())
 				{
-					_windowViewController.ViewDidAppear(_closePreviousView);
+					_windowViewController.ViewDidAppear(_closeViewInfo);
 				}
 			}
 		}
@@ -403,13 +400,13 @@ public class WindowManagerV2 : MonoBehaviour
 
 	private static void userInteractionEnabled(bool enabled)
 	{
-		foreach(var listValues in windows)
+		foreach(var layer in windows)
 		{
 			// A layer canvas destroyed with its scene is skipped; GetWindow makes it again.
-			if(listValues.Key != WindowManagerV2.PopUpWindowDistance && listValues.Value != null)
+			if(layer.Key != WindowManagerV2.PopUpWindowDistance && layer.Value != null)
 			{
-				listValues.Value.GetComponent<CanvasGroup>().blocksRaycasts = enabled;
-				listValues.Value.GetComponent<CanvasGroup>().interactable = enabled;
+				layer.Value.GetComponent<CanvasGroup>().blocksRaycasts = enabled;
+				layer.Value.GetComponent<CanvasGroup>().interactable = enabled;
 			}
 
 		}
@@ -589,8 +586,8 @@ public class WindowManagerV2 : MonoBehaviour
 		canvasScaler.uiScaleMode 					= CanvasScaler.ScaleMode.ScaleWithScreenSize;
 		canvasScaler.referenceResolution 			= _designResolution;
 
-		GraphicRaycaster _gr 						= canvasGO.AddComponent<GraphicRaycaster>();
-		CanvasGroup _CanvasGroup 					= canvasGO.AddComponent<CanvasGroup>();	//用于禁用界面触屏作用
+		canvasGO.AddComponent<GraphicRaycaster>();
+		canvasGO.AddComponent<CanvasGroup>();	//用于禁用界面触屏作用
 
 		return canvasGO;
 	}

@@ -18,11 +18,11 @@ public class WindowViewInfo
 	/// </summary>
 	public bool HidePreviousView;
 
-	public WindowViewInfo(string name, GameObject view, bool HidePreviousView)
+	public WindowViewInfo(string name, GameObject view, bool hidePreviousView)
 	{
 		this.Name			= name;
 		this.View			= view;
-		this.HidePreviousView = HidePreviousView;
+		this.HidePreviousView = hidePreviousView;
 	}
 
 
