@@ -187,7 +187,7 @@ namespace PuzzleKiller
             // Each car's position sits in its own 3-bit field, so a move only adds or subtracts
             // step << (id*3). For example, car 2 moving forward 1 adds 1 << 6 = 64.
             long diff = (long)move.step << (move.carId * 3);
-            HashID += diff * (long)move.direction;
+            HashID += diff * move.direction;
             fillLayout(carId);
         }
 
@@ -436,8 +436,7 @@ namespace PuzzleKiller
             {
                 return -1;
             }
-            int number = layout[y, x];
-            return number - 1;
+            return layout[y, x] - 1;
         }
 
 
@@ -466,8 +465,7 @@ namespace PuzzleKiller
                     // Moving left to cell x is a step of carX - x. For example, from x=3 to x=1 is
                     // a step of 2.
                     Move move = new Move(index, carX - x, false);
-                    bool result = isReasonableMove(move);
-                    if (result)
+                    if (isReasonableMove(move))
                     {
                         returnValue.Add(move);
                     }
@@ -482,8 +480,7 @@ namespace PuzzleKiller
                     // Moving right until the tail covers x is a step of x - carX - length + 1. For
                     // example, a car at x=1 with length 2 reaching x=3 moves 1.
                     Move move = new Move(index, x - carX - carLength + 1, true);
-                    bool result = isReasonableMove(move);
-                    if (result)
+                    if (isReasonableMove(move))
                     {
                         returnValue.Add(move);
                     }
@@ -498,8 +495,7 @@ namespace PuzzleKiller
                         break;
                     }
                     Move move = new Move(index, carY - y, false);
-                    bool result = isReasonableMove(move);
-                    if (result)
+                    if (isReasonableMove(move))
                     {
                         returnValue.Add(move);
                     }
@@ -511,8 +507,7 @@ namespace PuzzleKiller
                         break;
                     }
                     Move move = new Move(index, y - carY - carLength + 1, true);
-                    bool result = isReasonableMove(move);
-                    if (result)
+                    if (isReasonableMove(move))
                     {
                         returnValue.Add(move);
                     }
@@ -534,10 +529,10 @@ namespace PuzzleKiller
         public int carId;
         public int step;
         public int direction;//方向
-        public Move(int carId, int move, bool forward)
+        public Move(int carId, int step, bool forward)
         {
             this.carId = carId;
-            this.step = move;
+            this.step = step;
             this.direction = forward ? 1 : -1;
         }
 
@@ -755,7 +750,7 @@ namespace PuzzleKiller
     /// </summary>
     class Solver
     {
-        SearchNode rootNote;
+        SearchNode rootNode;
         bool resolved = false;
         public SearchNode finalNode;
 
@@ -771,7 +766,7 @@ namespace PuzzleKiller
         {
             SearchNode root = new SearchNode(null);
             root.board = initialBoard;
-            rootNote = root;
+            rootNode = root;
 
             nodesToBeChecked.Add(root);
         }

@@ -37,20 +37,20 @@ namespace PuzzleKiller
             {
                 string initialCars = initialCarsArr[i];
 
-                Stopwatch swt = new Stopwatch();
-                swt.Start();
+                Stopwatch stopwatch = new Stopwatch();
+                stopwatch.Start();
 
                 Board board = new Board(initialCars);
                 Solver.ConsoleLogLine(string.Format("start solve board {0} : {1} cars", i, board.CarsMeta.Count), true);
                 board.printLayout();
 
-                Solver S = new Solver(board);
-                S.startSolve();
+                Solver solver = new Solver(board);
+                solver.startSolve();
 
-                swt.Stop();
+                stopwatch.Stop();
                 // Level is the number of moves in the shortest solution found.
                 Solver.ConsoleLogLine(string.Format("board {0} solved level {1}, 总共花费{2}ms.\n",
-                    i, S.finalNode.Level, swt.Elapsed.TotalMilliseconds), true);
+                    i, solver.finalNode.Level, stopwatch.Elapsed.TotalMilliseconds), true);
             }
         }
     }
