@@ -3,18 +3,17 @@ namespace LetMeOut
 {
     public class LetMeOutGamePlayInfos
     {
-        #region  = != GameKey
+        #region GameKey
         /// <summary>
         /// One PlayerPrefs key per game, for example "LetMeOut1_2_3_Key".
         /// </summary>
         private static string GameKey(int chapter,int stage,int game)
         {
-            string keyStr = string.Format("LetMeOut{0}_{1}_{2}_Key", chapter, stage, game);
-            return keyStr;
+            return string.Format("LetMeOut{0}_{1}_{2}_Key", chapter, stage, game);
         }
-        #endregion = != GameKey
+        #endregion
 
-        #region  = != EnterGame
+        #region EnterGame
         /// <summary>
         /// Counts every time the game is entered and saves right away.
         /// </summary>
@@ -26,9 +25,9 @@ namespace LetMeOut
             PlayerPrefs.SetInt(key, playTimes);
             PlayerPrefs.Save();
         }
-        #endregion = != EnterGame
+        #endregion
 
-        #region  = != DidGamePlayed
+        #region DidGamePlayed
         /// <summary>
         /// The count includes the current visit, so this is true only from the second entry onward.
         /// </summary>
@@ -38,9 +37,9 @@ namespace LetMeOut
             int playTimes = PlayerPrefs.GetInt(key, 0);
             return playTimes > 1;
         }
-        #endregion = != DidGamePlayed
+        #endregion
 
-        #region  = != DidGamePassed
+        #region DidGamePassed
         /// <summary>
         /// A game counts as passed once it has at least one star.
         /// </summary>
@@ -50,9 +49,9 @@ namespace LetMeOut
             int stars = selectionDM.GameStars(chapter, stage, game);
             return stars > 0;
         }
-        #endregion = != DidGamePassed
+        #endregion
 
-        #region  = != RecordGameStart
+        #region RecordGameStart
         public static void RecordGameStart(int chapter,int stage,int game)
         {
             LetMeOutGameSelectionDataManager selectionDM = Singleton<LetMeOutGameSelectionDataManager>.Instance;
@@ -60,25 +59,25 @@ namespace LetMeOut
             var totalGameIndex = selectionDM.TotalGameIndex(chapter, stage, game) + 1;
             Singleton<EventLogger>.Instance.OnStartGameLevel("level_"+totalGameIndex);
         }
-        #endregion = != RecordGameStart
+        #endregion
 
-        #region  = != RecordGameFinished
+        #region RecordGameFinished
         public static void RecordGameFinished(int chapter, int stage, int game)
         {
             LetMeOutGameSelectionDataManager selectionDM = Singleton<LetMeOutGameSelectionDataManager>.Instance;
             var totalGameIndex = selectionDM.TotalGameIndex(chapter, stage, game) + 1;
             Singleton<EventLogger>.Instance.OnFinishGameLevel("level_" + totalGameIndex);
         }
-        #endregion = != RecordGameFinished
+        #endregion
 
-        #region  = != RecordGameFailed
+        #region RecordGameFailed
         public static void RecordGameFailed(int chapter, int stage, int game)
         {
             LetMeOutGameSelectionDataManager selectionDM = Singleton<LetMeOutGameSelectionDataManager>.Instance;
             var totalGameIndex = selectionDM.TotalGameIndex(chapter, stage, game) + 1;
             Singleton<EventLogger>.Instance.OnFailGameLevel("level_" + totalGameIndex);
         }
-        #endregion = != RecordGameFailed
+        #endregion
     }
 
 }

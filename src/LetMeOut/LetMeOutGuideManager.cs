@@ -23,7 +23,7 @@ namespace LetMeOut
             guideConfigArr.Add("1,2 3,-1 2,4");
         }
 
-        #region  = != GetCurrentGuideModel
+        #region GetCurrentGuideModel
         public LetMeOutGuideModel GetCurrentGuideModel()
         {
             LetMeOutGuideModel guideModel = null;
@@ -33,7 +33,7 @@ namespace LetMeOut
             }
             return guideModel;
         }
-        #endregion = != GetCurrentGuideModel
+        #endregion
 
         /// <summary>
         /// Game 0 uses config 0 and game 4 uses config 1. Any other game returns 100, which is past
@@ -52,7 +52,7 @@ namespace LetMeOut
             return 100;
         }
 
-        #region  = != IsCurrentGameDuringGuiding
+        #region IsCurrentGameDuringGuiding
         /// <summary>
         /// Stays true until every step of the current game has been completed.
         /// </summary>
@@ -60,9 +60,9 @@ namespace LetMeOut
         {
             return crtStep < crtGameGuideModelsArr.Count;
         }
-        #endregion = != IsCurrentGameDuringGuiding
+        #endregion
 
-        #region  = != ShouldShowGuideOnCrtGame
+        #region ShouldShowGuideOnCrtGame
         /// <summary>
         /// Shows the tutorial only for games that have a config and whose completion key has not
         /// been saved yet.
@@ -81,9 +81,9 @@ namespace LetMeOut
             }
             return false;
         }
-        #endregion = != ShouldShowGuideOnCrtGame
+        #endregion
 
-        #region  = != BeginGuidingOnCrtGame
+        #region BeginGuidingOnCrtGame
         public void BeginGuidingOnCrtGame()
         {
             crtStep = 0;
@@ -103,9 +103,9 @@ namespace LetMeOut
                 }
             }
         }
-        #endregion = != BeginGuidingOnCrtGame
+        #endregion
 
-        #region  = != CompleteOneGuideStepOnCrtGame
+        #region CompleteOneGuideStepOnCrtGame
         public void CompleteOneGuideStepOnCrtGame()
         {
             crtStep++;
@@ -119,6 +119,6 @@ namespace LetMeOut
                 PlayerPrefs.Save(); 
             }
         }
-        #endregion = != CompleteOneGuideStepOnCrtGame
+        #endregion
     }
 }

@@ -21,7 +21,7 @@ namespace LetMeOut
         private List<LetMeOutMoveHistoryStep> m_RedoSteps = new List<LetMeOutMoveHistoryStep>();
         private List<LetMeOutMoveHistoryStep> m_UndoSteps = new List<LetMeOutMoveHistoryStep>();
 
-        #region  = != Redo
+        #region Redo
         /// <summary>
         /// A zero-length move is never recorded, so every stored step really moves a car.
         /// </summary>
@@ -59,8 +59,8 @@ namespace LetMeOut
         {
             m_RedoSteps.Clear();
         }
-        #endregion = != Redo
-        #region  = != Undo
+        #endregion
+        #region Undo
         public void AddUndoStep(int car, int moveStep)
         {
             if (moveStep == 0)
@@ -95,6 +95,6 @@ namespace LetMeOut
         {
             m_UndoSteps.Clear();
         }
-        #endregion = != Undo
+        #endregion
     }
 }
