@@ -47,36 +47,35 @@ public sealed class HQSound : SoundManager
     /// </summary>
     public static int PlaySound(string soundName, SoundType type, float volume = 1f, bool loop = false)
     {
-        int wpID = -1;
-        if (soundName == null) return wpID;
+        int audioID = -1;
+        if (soundName == null) return audioID;
         if (!soundIDs.ContainsKey(soundName))
         {
             AudioClip clip = AssetUtils.Get<AudioClip>(soundName, "Sounds");
             switch (type)
             {
                 case SoundType.Music:
-                    wpID = PlayMusic(clip, volume, loop, false);
+                    audioID = PlayMusic(clip, volume, loop, false);
                     break;
                 case SoundType.Sound:
-                    wpID = PlaySound(clip, volume, loop);
+                    audioID = PlaySound(clip, volume, loop);
                     break;
                 case SoundType.UISound:
-                    wpID = PlayUISound(clip, volume);
+                    audioID = PlayUISound(clip, volume);
                     break;
                 default:
                     break;
             }
-            soundIDs[soundName] = wpID;
-            return wpID;
+            soundIDs[soundName] = audioID;
+            return audioID;
         }
         else
         {
             // A name already played replays its cached audio; type, volume and loop from this call
             // are ignored.
-            wpID = soundIDs[soundName];
-            Audio as1 = GetAudio(wpID);
-            as1.Play();
-            return wpID;
+            audioID = soundIDs[soundName];
+            GetAudio(audioID).Play();
+            return audioID;
         }
     }
 
@@ -95,8 +94,7 @@ public sealed class HQSound : SoundManager
         if (!soundIDs.ContainsKey(name)) return null;
 
         int sound = soundIDs[name];
-        Audio audio = GetAudio(sound);
-        return audio;
+        return GetAudio(sound);
     }
 
     public static void ResetSound()

@@ -63,7 +63,7 @@ public class LetMeOutLoading : MonoBehaviour
 
     private void EnterHomeView()
     {
-        WindowManagerV2.CloseView(10);
-        WindowManagerV2.ShowView("LetMeOutHomeView", 10, true);
+        WindowManagerV2.CloseView(WindowManagerV2.NormalWindowDistance);
+        WindowManagerV2.ShowView("LetMeOutHomeView", WindowManagerV2.NormalWindowDistance, true);
     }
 }

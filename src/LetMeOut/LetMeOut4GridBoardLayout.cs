@@ -59,7 +59,7 @@ public class LetMeOut4GridBoardLayout : MonoBehaviour
 		yield return new WaitForEndOfFrame();
 		guideGameArea = GameObject.Find ("guideGameArea");
         var guideVehiclesContainerOri = GameObject.Find("guideVehiclesContainerOri");
-        guideVehiclesContainer = GameObject.Instantiate(guideVehiclesContainerOri, transform.parent) as GameObject;
+        guideVehiclesContainer = GameObject.Instantiate(guideVehiclesContainerOri, transform.parent);
         guideVehiclesContainer.name = "guideVehiclesContainer";
         // The playable area is taken as 0.6038647 of the guide image's size on both axes.
         float gameAreaWidth = 0.6038647f * guideGameArea.GetComponent<Image>().rectTransform.sizeDelta.x;
@@ -86,10 +86,9 @@ public class LetMeOut4GridBoardLayout : MonoBehaviour
             } else if (v.len == 3) {
                 prefabName = "AutoL3Prefab";
             }
-            var StarterPrefabName = "Prefabs/Autos/" + prefabName;
-            var tempPrefab = Resources.Load(StarterPrefabName) as GameObject;
+            var tempPrefab = Resources.Load("Prefabs/Autos/" + prefabName) as GameObject;
 
-            GameObject tempObj = Instantiate(tempPrefab, guideVehiclesContainer.transform) as GameObject;
+            GameObject tempObj = Instantiate(tempPrefab, guideVehiclesContainer.transform);
             tempObj.transform.Find("autoImage").GetComponent<Image>().sprite = UGUIAtlasSpriteLoader.Instance.Load(imageName, "Game");
 
             // The object name encodes x-y-orientation-isTarget-len.
@@ -110,7 +109,7 @@ public class LetMeOut4GridBoardLayout : MonoBehaviour
             vehicles.Add(vFingerDrag);
 			RectTransform blockTrans = tempObj.transform as RectTransform;
             float blockWidth = blockTrans.rect.width;
-			float cubeWidth = gameAreaWidth / (float)cubeCount;
+			float cubeWidth = gameAreaWidth / cubeCount;
 			// Scales each prefab so that one cell of its width equals one grid cell.
 			float scale = cubeWidth / blockWidth;
             tempObj.transform.localScale = new Vector2(scale, scale);
@@ -138,9 +137,8 @@ public class LetMeOut4GridBoardLayout : MonoBehaviour
         }
 		// prepare hand
 		if (PlayingManager.instance.ShouldShowGuide ()) {
-			var StartPrefabName = "Prefabs/LetMeOutGuideFinger";
-			var tempPrefab = Resources.Load(StartPrefabName) as GameObject;
-			fingerObject = Instantiate(tempPrefab, guideVehiclesContainer.transform) as GameObject;
+			var tempPrefab = Resources.Load("Prefabs/LetMeOutGuideFinger") as GameObject;
+			fingerObject = Instantiate(tempPrefab, guideVehiclesContainer.transform);
 			fingerObject.name = "guideFinger";
 			var rect = fingerObject.GetComponent<RectTransform>();
 			rect.pivot = new Vector2 (0, 1);
@@ -213,7 +211,7 @@ public class LetMeOut4GridBoardLayout : MonoBehaviour
 	/// </summary>
 	IEnumerator MoveGuideFinger() {
 		int fromX = 0;
-		int formY = 0;
+		int fromY = 0;
 		int toX = 0;
 		int toY = 0;
 		float startX = PlayingManager.instance.startPos.x;
@@ -253,7 +251,7 @@ public class LetMeOut4GridBoardLayout : MonoBehaviour
 			VehicleModel vModel = ParkingLot.vehicles[1];
 			VehicleOnFingerDrag vFingerDrag = vehicles[1];
 			vFingerDrag.canMove = true;
-            formY = vModel.y;
+            fromY = vModel.y;
             toY = 2;
             fingerObject.transform.localPosition = new Vector3 (startX + cubeRealWidth * 2, startY - cubeRealWidth * (vModel.y + 0.5f), 0);
 			yield return new WaitForSeconds (1f);

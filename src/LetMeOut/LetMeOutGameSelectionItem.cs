@@ -115,7 +115,7 @@ namespace LetMeOut
 
 			var board = LetMeOutPuzzleDataLoader.Instance.GetBoard(chapter, stage, game);
 
-			var gameView = WindowManagerV2.ShowView("LetMeOutGamingView", 10);
+			var gameView = WindowManagerV2.ShowView("LetMeOutGamingView", WindowManagerV2.NormalWindowDistance);
 			gameView.transform.Find("gameArea").GetComponent<VehiclesLayout>().InitWithLayoutString(board);
 		}
 	}

@@ -31,13 +31,13 @@ namespace LetMeOut
 		public void ShowInitEffect()
 		{
 			var delay = 0f;
-			for (int loopi = 0; loopi < items.Count; loopi++) {
-				if (loopi != 0) {
+			for (int i = 0; i < items.Count; i++) {
+				if (i != 0) {
 					// The first cell starts at once and the second waits 4/60 s, so cell n waits
 					// (n+1)*2/60 s. The first gap is therefore twice the later 2/60 s gaps.
-					delay = (loopi + 1) * 2 / 60f;
+					delay = (i + 1) * 2 / 60f;
 				}
-				var item = items[loopi];
+				var item = items[i];
 				// Cells hidden by RenderRow stay hidden.
 				if (!item.gameObject.activeSelf) {
 					continue;

@@ -23,7 +23,7 @@ namespace LetMeOut
 
         public static void DismissLoading()
         {
-            WindowManagerV2.CloseView(-1);
+            WindowManagerV2.CloseView(WindowManagerV2.PopUpWindowDistance);
         }
 
         void Start()

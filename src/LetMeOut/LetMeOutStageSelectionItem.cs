@@ -66,11 +66,11 @@ public class LetMeOutStageSelectionItem : MonoBehaviour {
         // Any stage that is not locked opens its game list; a locked stage only shows the lock
         // popup for that stage.
         if (Singleton<LetMeOutGameSelectionDataManager>.Instance.StageState(chapter, stage) != StageCompleteState.future_play) {
-            var view = WindowManagerV2.ShowView ("LetMeOutSelectGameView", 10, true);
+            var view = WindowManagerV2.ShowView ("LetMeOutSelectGameView", WindowManagerV2.NormalWindowDistance, true);
             LetMeOutGameSelectionView gameSelectionView = view.GetComponent<LetMeOutGameSelectionView> ();
             gameSelectionView.FillGames (chapter, stage);
         } else {
-            var popupView = WindowManagerV2.ShowView ("LetMeOutStageLockPopupView", 10, false);
+            var popupView = WindowManagerV2.ShowView ("LetMeOutStageLockPopupView", WindowManagerV2.NormalWindowDistance, false);
             var stagePopupView = popupView.GetComponent<LetMeOutStageLockPopupView> ();
             stagePopupView.SetLockedStage (stage);
         }

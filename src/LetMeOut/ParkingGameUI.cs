@@ -167,7 +167,7 @@ namespace LetMeOut
             if (WindowManagerV2.GetViewIndex("LetMeOutSelectGameView") < 0)
             {
                 int[] managerInfo = Singleton<LetMeOutGameSelectionDataManager>.Instance.WillPlayGameInfo();
-                GameObject selectionObj = WindowManagerV2.ShowView("LetMeOutSelectGameView", 10, true);
+                GameObject selectionObj = WindowManagerV2.ShowView("LetMeOutSelectGameView", WindowManagerV2.NormalWindowDistance, true);
                 LetMeOutGameSelectionView selectionView = selectionObj.GetComponent<LetMeOutGameSelectionView>();
                 selectionView.FillGames(managerInfo[0], managerInfo[1]);
             }
@@ -357,7 +357,7 @@ namespace LetMeOut
                     ++levelCountAfterLastShow;
                     if (levelCountAfterLastShow >= miscConfig.show_noads_frequence)
                     {
-                        WindowManagerV2.ShowView("LetMeOutRemoveAdsAlert", 10, false);
+                        WindowManagerV2.ShowView("LetMeOutRemoveAdsAlert", WindowManagerV2.NormalWindowDistance, false);
                         levelCountAfterLastShow = 0;
                     }
 
@@ -596,17 +596,17 @@ namespace LetMeOut
             WindowViewInfo topView = WindowManagerV2.GetTopView();
             // This is true when the top view is not the gaming view, which blocks the automatic
             // offer.
-            bool isInGamingView = (topView == null ? true : topView.Name != "LetMeOutGamingView");
+            bool isOutOfGamingView = (topView == null ? true : topView.Name != "LetMeOutGamingView");
             bool isCarMoving = PlayingManager.instance.isCarMoving;
             bool clearedObstacle = (layout != null) && layout.DidClearedObstacle();
-            return !(isInGamingView || isCarMoving || clearedObstacle);
+            return !(isOutOfGamingView || isCarMoving || clearedObstacle);
         }
 
         
 
         private void mShowHintAlert(string scenario)
         {
-            GameObject viewObject = WindowManagerV2.ShowView("LetMeOutHintChoiceView", 10, false);
+            GameObject viewObject = WindowManagerV2.ShowView("LetMeOutHintChoiceView", WindowManagerV2.NormalWindowDistance, false);
             LetMeOutHintView view = viewObject.GetComponent<LetMeOutHintView>();
             view.scenario = scenario;
 

@@ -90,8 +90,8 @@ namespace LetMeOut
 		/// CompleteGuideOnVehicleId stores one.
 		/// </summary>
 		public bool ShouldShowGuide() {
-			string boards = PlayerPrefs.GetString("LetMeOutGuide", string.Empty);
-			if (boards.Length == 0)
+			string guideState = PlayerPrefs.GetString("LetMeOutGuide", string.Empty);
+			if (guideState.Length == 0)
 				return true;
 			else
 				return false;

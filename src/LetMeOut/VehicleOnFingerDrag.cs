@@ -13,7 +13,7 @@ public class VehicleOnFingerDrag : MonoBehaviour, IPointerDownHandler, IPointerU
 	private float startX;
 	private float startY;
 
-	private Camera camera1;
+	private Camera mainCamera;
 
 	private Vector3 lastMousePosition;
 
@@ -34,7 +34,7 @@ public class VehicleOnFingerDrag : MonoBehaviour, IPointerDownHandler, IPointerU
 		this.startY = PlayingManager.instance.startPos.y;
 
 
-		camera1 = Camera.main;
+		mainCamera = Camera.main;
 
 	}
 	
@@ -160,7 +160,7 @@ public class VehicleOnFingerDrag : MonoBehaviour, IPointerDownHandler, IPointerU
 	/// </summary>
 	private Vector3 GetDragOffset(PointerEventData eventData)
 	{
-		Canvas parentCanvas = WindowManagerV2.GetWindow (10).GetComponent<Canvas>();
+		Canvas parentCanvas = WindowManagerV2.GetWindow (WindowManagerV2.NormalWindowDistance).GetComponent<Canvas>();
 		Vector3 offset = Vector3.zero;
 		Vector2 currentDragPosition;
 		bool isSuccess = RectTransformUtility.ScreenPointToLocalPointInRectangle(parentCanvas.transform as RectTransform, eventData.position, eventData.enterEventCamera, out currentDragPosition);
@@ -312,7 +312,7 @@ public class VehicleOnFingerDrag : MonoBehaviour, IPointerDownHandler, IPointerU
 			PlayingManager.instance.isCarMoving = true;
 			transform.DOLocalMoveX(toX, 1).OnComplete(delegate ()
 			{
-				WindowManagerV2.ShowView("LetMeOutGameClearanceView", 10);
+				WindowManagerV2.ShowView("LetMeOutGameClearanceView", WindowManagerV2.NormalWindowDistance);
 			});
 
 			if (PlayingManager.instance.IsGuideGame())

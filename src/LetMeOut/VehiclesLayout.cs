@@ -36,7 +36,7 @@ public class VehiclesLayout : MonoBehaviour
 			}
 		}
 		Destroy(this.tipsObject);
-		GameObject toolbar = WindowManagerV2.GetView("LetMeOutGamingView", 10);
+		GameObject toolbar = WindowManagerV2.GetView("LetMeOutGamingView", WindowManagerV2.NormalWindowDistance);
 		if (toolbar != null)
 		{
 			toolbar.GetComponent<UnityEngine.UI.GraphicRaycaster>().enabled = true;
@@ -52,11 +52,11 @@ public class VehiclesLayout : MonoBehaviour
 
 		int chapter = PlayingManager.instance.chapter;
 		int stage = PlayingManager.instance.stage;
-		int group = PlayingManager.instance.game;
+		int game = PlayingManager.instance.game;
 
-		int totalKkk = LetMeOutGameSelectionDataManager.Instance.TotalGameIndex(chapter, stage, group);
+		int totalGameIndex = LetMeOutGameSelectionDataManager.Instance.TotalGameIndex(chapter, stage, game);
 		var levelText = transform.parent.Find("levelTxt").GetComponent<Text>();
-		levelText.text = "Lv. " + (totalKkk + 1).ToString();
+		levelText.text = "Lv. " + (totalGameIndex + 1).ToString();
 	
 		// The layout runs as a coroutine so that it can wait until the end of the frame for sizes
 		// to settle.
@@ -72,7 +72,7 @@ public class VehiclesLayout : MonoBehaviour
 		if (moveAction == null)
 		{
 			PlayingManager.instance.isCarMoving = false;
-			WindowManagerV2.GetView("LetMeOutGamingView", 10)
+			WindowManagerV2.GetView("LetMeOutGamingView", WindowManagerV2.NormalWindowDistance)
 				.GetComponent<UnityEngine.UI.GraphicRaycaster>().enabled = true;
 			return;
 		}
@@ -80,13 +80,13 @@ public class VehiclesLayout : MonoBehaviour
 		if (moveAction.moveStep == 0)
 		{
 			PlayingManager.instance.isCarMoving = false;
-			WindowManagerV2.GetView("LetMeOutGamingView", 10)
+			WindowManagerV2.GetView("LetMeOutGamingView", WindowManagerV2.NormalWindowDistance)
 				.GetComponent<UnityEngine.UI.GraphicRaycaster>().enabled = true;
 			return;
 		}
 		
 		PlayingManager.instance.isCarMoving = true;
-		WindowManagerV2.GetView("LetMeOutGamingView", 10).GetComponent<UnityEngine.UI.GraphicRaycaster>().enabled = false;
+		WindowManagerV2.GetView("LetMeOutGamingView", WindowManagerV2.NormalWindowDistance).GetComponent<UnityEngine.UI.GraphicRaycaster>().enabled = false;
 		// carId indexes vehicles, which lines up with the model id because both follow the order
 		// of the layout entries. Entries that fail to parse are skipped, though, and that would
 		// shift the ids.
@@ -270,11 +270,10 @@ public class VehiclesLayout : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Returns true when no other car at or right of the target's column covers row 2. The local
-	/// named cleared actually means that a blocker was found.
+	/// Returns true when no other car at or right of the target's column covers row 2.
 	/// </summary>
 	public bool DidClearedObstacle() {
-		bool cleared = false;
+		bool blocked = false;
 
 		VehicleModel targetVehicleModel = null;
 		for(int j=0; j<this.vehicles.Count; j++) {
@@ -297,12 +296,12 @@ public class VehiclesLayout : MonoBehaviour
 			if (vModel.isTarget != 1 && vModel.x >= targetVehicleModel.x ) {
         if(IsInPositionY2(vModel))       {    
 					// Has obstacle
-					cleared = true;
+					blocked = true;
 				 break;
            } 
 			} 
 		}
-		return !cleared;
+		return !blocked;
 	}
 
   /// <summary>
